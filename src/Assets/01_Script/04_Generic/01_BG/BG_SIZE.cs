@@ -1,0 +1,87 @@
+using System;
+using UnityEngine;
+using CALNOREX.Log;
+public class BG_SIZE : MonoBehaviour, IChildGenericManager
+{
+    [SerializeField] private Manager_Background parent_manager;
+    private string TAG = "BG_SIZE";
+
+    public void OnPlay(Actions action)
+    {
+        string[] checkString = { "slot" };
+
+        if (IsContain(action,checkString))
+        {
+            GameObject temp_go = null;
+
+            temp_go = getSlotObject(int.Parse(action.SLOT));
+            if (temp_go != null)
+            {
+                changeScale(temp_go, action);
+            }
+            else
+            {
+                ShowLog(EnumLogKind.ERROR, "gameobject is null");
+            }
+        }
+        else
+        {
+            ShowLog(EnumLogKind.ERROR, "Action not contain checkString");
+        }
+    }
+
+    private GameObject getSlotObject(int slotNum)
+    {
+        GameObject slot_go = parent_manager.get_slot(slotNum);
+        if (slot_go != null)
+            return slot_go;
+        ShowLog(EnumLogKind.ERROR, "slot object is null");
+        return null;
+    }
+
+    private void changeScale(GameObject temp_go, Actions action)
+    {
+        Manager_Game mg_instance = Manager_Game.instance;
+        Vector3 vector = mg_instance.convertToVector3(action.W, action.H);
+        float frame = float.Parse(action.FRAME);
+
+        if (frame == 0)
+        {
+            temp_go.transform.localScale = vector;
+            CallComplete();
+        }
+        else
+        {
+            mg_instance.UseTweenScale(temp_go, vector, 0.0f, frame, this, "End_TweenScale");
+            CallComplete();
+        }
+    }
+
+    public void End_TweenScale(GameObject target)
+    {
+        target.GetComponent<TweenScale>().RemoveOnFinished(new EventDelegate(this, "End_TweenScale"));
+    }
+
+    public void CallComplete()
+    {
+        if (parent_manager._Is_group_start)
+        {
+            parent_manager._bg_group.playListFinish();
+        }
+        else
+        {
+            parent_manager.OnComplete(TAG);
+        }
+    }
+
+
+
+    public void ShowLog(EnumLogKind kind, string text)
+    {
+    }
+
+    public bool IsContain(Actions _actions, string[] _string)
+    {
+        return true;
+    }
+}

@@ -1,0 +1,81 @@
+using System;
+using UnityEngine;
+using CALNOREX.Log;
+public class BU_CENTERING : MonoBehaviour, IChildGenericManager
+{
+    [SerializeField] private Manager_Character parent_manager;
+    private string TAG = "BU_CENTERING";
+
+    public void OnPlay(Actions action)
+    {
+        string[] checkString = { "slot", "enter_move", "z", "frame" };
+
+        if (IsContain(action,checkString))
+        {
+            GameObject temp_go = null;
+
+            temp_go = getSlotObject(int.Parse(action.SLOT));
+            if (temp_go != null)
+            {
+                changePosition(temp_go, action);
+            }
+            else
+            {
+                ShowLog(EnumLogKind.ERROR, "gameobject is null");
+            }
+        }
+        else
+        {
+            ShowLog(EnumLogKind.ERROR, "Action not contain checkString");
+        }
+    }
+
+    private GameObject getSlotObject(int slotNum)
+    {
+        GameObject slot_go = parent_manager.get_slot(slotNum);
+        if (slot_go != null)
+            return slot_go;
+        ShowLog(EnumLogKind.ERROR, "slot object is enpty");
+        return null;
+    }
+
+    private void changePosition(GameObject temp_go, Actions action)
+    {
+        Manager_Game mg_instance = Manager_Game.instance;
+        Vector3 vector = mg_instance.convertToVector3(action.CENTER_MOVE, int.Parse(action.Z));
+        float frame = float.Parse(action.FRAME);
+
+        if (frame == 0)
+        {
+            temp_go.transform.localPosition = vector;
+            CallComplete();
+        }
+        else
+        {
+            mg_instance.UseTweenPositon(temp_go, vector, 0.0f, frame, this, "End_TweenPosition");
+            CallComplete();
+        }
+    }
+
+    public void End_TweenPosition(GameObject target)
+    {
+        target.GetComponent<TweenPosition>().RemoveOnFinished(new EventDelegate(this, "End_TweenPosition"));
+    }
+
+    public void CallComplete()
+    {
+        parent_manager.OnComplete(TAG);
+    }
+
+
+
+
+    public void ShowLog(EnumLogKind kind, string text)
+    {
+    }
+
+    public bool IsContain(Actions _actions, string[] _string)
+    {
+        return true;
+    }
+}
