@@ -1,0 +1,6 @@
+// What the save/load screen does with a slot.
+public enum Enum_SaveLoad
+{
+	LOAD,
+	SAVE,
+}

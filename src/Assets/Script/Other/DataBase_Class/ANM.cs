@@ -1,0 +1,7 @@
+using System;
+
+// One animation entry of Language_Anim (no member is read).
+[Serializable]
+public class ANM
+{
+}

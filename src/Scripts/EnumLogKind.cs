@@ -1,0 +1,7 @@
+// The kind of a message given to ShowLog.
+public enum EnumLogKind
+{
+	ERROR,
+	WARNING,
+	DEBUG,
+}
