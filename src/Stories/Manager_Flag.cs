@@ -12,9 +12,6 @@ public class Manager_Flag : MonoSingleton<Manager_Flag>
 	private const char SEPARATOR_ENTRY = ',';
 	private const char SEPARATOR_VALUE = ':';
 
-	//the first one, kept across scenes
-	private static Manager_Flag kept;
-
 	private Dictionary<string, string> Dictionary_Flag_System = new Dictionary<string, string>();
 	private Dictionary<string, string> Dictionary_Flag_Play = new Dictionary<string, string>();
 	private bool isSystemLoaded;
@@ -34,12 +31,7 @@ public class Manager_Flag : MonoSingleton<Manager_Flag>
 
 	void Awake()
 	{
-		if (kept != null && kept != this) {
-			Destroy(this);
-			return;
-		}
-		kept = this;
-		DontDestroyOnLoad(gameObject);
+		DontDestroyOnLoad(this.gameObject);
 		LoadSystem();
 	}
 

@@ -26,8 +26,8 @@ public class UIGrid : MonoBehaviour
 		{
 			float z = t.localPosition.z;
 			t.localPosition = arrangement == Arrangement.Horizontal
-				? new Vector3(cellWidth * x, -cellHeight * y, z)
-				: new Vector3(cellWidth * y, -cellHeight * x, z);
+				? new Vector3(cellWidth * x, cellHeight * -y, z)
+				: new Vector3(cellWidth * y, cellHeight * -x, z);
 			if (++x >= maxPerLine && maxPerLine > 0) { x = 0; ++y; }
 		}
 	}

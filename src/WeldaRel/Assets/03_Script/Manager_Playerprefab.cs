@@ -12,9 +12,6 @@ public class Manager_Playerprefab : MonoSingleton<Manager_Playerprefab>
 	private const string PREFS_KEY_RANK = "Flag_Rank";
 	private const char SEPARATOR = ',';
 
-	//the first one, kept across scenes
-	private static Manager_Playerprefab kept;
-
 	//the scenes seen (DEMO's NO)
 	public string _flag_scene
 	{
@@ -49,12 +46,7 @@ public class Manager_Playerprefab : MonoSingleton<Manager_Playerprefab>
 
 	void Awake()
 	{
-		if (kept != null && kept != this) {
-			Destroy(this);
-			return;
-		}
-		kept = this;
-		DontDestroyOnLoad(gameObject);
+		DontDestroyOnLoad(this.gameObject);
 	}
 
 	//adds the id to the record unless it is there already

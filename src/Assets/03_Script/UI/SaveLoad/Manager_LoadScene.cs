@@ -4,9 +4,6 @@ using UnityEngine.SceneManagement;
 // Kept across scenes: which game the "02_Game" scene starts (new, loaded save, backlog entry) and the scene changes.
 public class Manager_LoadScene : MonoSingleton<Manager_LoadScene>
 {
-	//the first one, kept across scenes
-	private static Manager_LoadScene kept;
-
 	//true while a save or backlog entry is replayed fast up to _data._XML_Index
 	[SerializeField]
 	bool isLoadGame;
@@ -31,12 +28,7 @@ public class Manager_LoadScene : MonoSingleton<Manager_LoadScene>
 
 	void Awake()
 	{
-		if (kept != null && kept != this) {
-			Destroy(this);
-			return;
-		}
-		kept = this;
-		DontDestroyOnLoad(gameObject);
+		DontDestroyOnLoad(this.gameObject);
 	}
 
 	public void ChangeScene(string sceneName)
