@@ -81,7 +81,7 @@ namespace UnityEngine.StandIn
 			if (!go.activeSelf) return;
 			List<string> parts = new List<string>();
 			foreach (Component c in go.components)
-				if (c is IShown s && !c.destroyed && (!(c is Behaviour b) || b.enabled || !(c is AudioSource)))
+				if (c is IShown s && !c.destroyed && !(c is Behaviour b && !b.enabled))
 				{
 					string text = s.Shown();
 					if (!string.IsNullOrEmpty(text)) parts.Add(text);
