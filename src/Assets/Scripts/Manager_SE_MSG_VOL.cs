@@ -12,7 +12,7 @@ public class MSG_VOL : MonoBehaviour, IChildGenericManager{
         string[] checkStrings = { "slot", "frame", "vol" };
         if (IsContain(action, checkStrings))
         {
-            GameObject temp_go = parent_manager.Get_loopvoice_se(int.Parse(action.SLOT));
+            GameObject temp_go = parent_manager.Get_msg_se(int.Parse(action.SLOT));
             if (temp_go != null)
             {
                 ChangeVolume(temp_go, action.FRAME, action.VOL);
