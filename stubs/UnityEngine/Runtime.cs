@@ -44,7 +44,7 @@ namespace UnityEngine
 		public static string version { get { return "1.0.0"; } }
 		public static string identifier { get { return "com.standin.game"; } }
 		public static void OpenURL(string url) { Host.Print("url", url); }
-		public static void Quit() { Host.QuitRequested = true; }
+		public static void Quit() { Host.Quit(); }
 	}
 
 	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }

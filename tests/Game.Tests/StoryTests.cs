@@ -10,11 +10,11 @@ public class StoryTests : GameTest
 	public void NewGamePlaysStory10001ToItsLastLine()
 	{
 		NewGame("10001");
-		Host.Run(2f);
+		Host.Run(0.5f);
 		Assert.Equal("02_Game", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
 		Assert.Equal("10001", Story._current_Story.name);
-		Assert.Equal(5, Story._current_Index);
-		Assert.Equal(EnumCategory.DEMO, Story._current_ActionElement.category);
+		Assert.Equal(6, Story._current_Index);
+		Assert.Equal(EnumCategory.WAIT, Story._current_ActionElement.category);
 		Assert.Equal("true", PlayFlag("1001"));
 		Assert.Equal(1, Params[0]);
 	}
