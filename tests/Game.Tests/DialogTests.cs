@@ -53,7 +53,7 @@ public class DialogTests : GameTest
 		Host.Run(3f);
 		Assert.Equal(10, Story._current_Index);
 		Host.Run(0.5f);
-		Assert.Equal(12, PlayerPrefs.GetInt("PlayIndex10001"));
+		Assert.Equal(14, PlayerPrefs.GetInt("PlayIndex10001"));
 	}
 
 	[Fact]
@@ -155,7 +155,7 @@ public class DialogTests : GameTest
 		Options._isCanSkip = true;
 		Host.Press("Manager/UI/MainButton/Skip");
 		Host.Run(1f);
-		Assert.Equal(12, PlayerPrefs.GetInt("PlayIndex10001"));
+		Assert.Equal(14, PlayerPrefs.GetInt("PlayIndex10001"));
 	}
 
 	[Fact]

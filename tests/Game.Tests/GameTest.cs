@@ -47,6 +47,15 @@ public abstract class GameTest : IDisposable
 		Host.Run(0.1f);
 	}
 
+	// Taps the screen each second until the game has gone back to the lobby.
+	protected static void TapToTheLobby()
+	{
+		for (int i = 0; i < 20 && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "02_Game"; i++) {
+			Host.Press("Manager/UI/MainButton/Play");
+			Host.Run(1f);
+		}
+	}
+
 	protected static Manager_Story Story { get { return MonoSingleton<Manager_Story>.instance; } }
 	protected static int[] Params { get { return Story.manager_if._param.param_point; } }
 	protected static string PlayFlag(string id)
