@@ -1,5 +1,6 @@
 // Stand-in for 2D Toolkit's tk2dBaseSprite: a sprite known by name, with a colour. `definition` (optional,
-// inline in a prefab) gives its bounds; the current definition always carries the current sprite name.
+// inline in a prefab) gives its bounds; the current definition always carries the current sprite name. Shown: name,
+// alpha and world position (when not the origin); nothing while its renderer is off.
 using System.Globalization;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -29,6 +30,10 @@ public abstract class tk2dBaseSprite : MonoBehaviour, IShown
 
 	public virtual string Shown()
 	{
-		return "sprite " + spriteName + " a=" + _color.a.ToString("0.00", CultureInfo.InvariantCulture);
+		Renderer r = GetComponent<Renderer>();
+		if (r != null && !r.enabled) return null;
+		Vector3 p = transform.position;
+		return "sprite " + spriteName + " a=" + _color.a.ToString("0.00", CultureInfo.InvariantCulture)
+			+ (p == Vector3.zero ? "" : string.Format(CultureInfo.InvariantCulture, " at {0:0.#},{1:0.#},{2:0.#}", p.x, p.y, p.z));
 	}
 }

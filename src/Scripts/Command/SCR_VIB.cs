@@ -68,6 +68,7 @@ public class SCR_VIB : MonoBehaviour, IChildGenericManager {
 	private void UseTween(Vector3 temp, string method){
 
 		Manager_Game temp_m =  MonoSingleton<Manager_Game>.instance;
+		if(count_now % 2 == 1) temp = -temp;
 
 		for(int i = target.Length -1; i > 0; i--){
 			temp_m .UseTweenPositon(target[i],temp,0f,0.1f);

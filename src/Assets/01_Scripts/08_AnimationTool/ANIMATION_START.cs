@@ -40,7 +40,7 @@ public class ANIMATION_START : MonoBehaviour, IChildGenericManager
 			
 			float play_frame = float.Parse(action.FRAME);
 
-			EnterSlot(temp_go, num);
+			temp_go = EnterSlot(temp_go, num);
 			Color fade_color = Manager_Game.instance.convertToColor(action.COLOR);
 
 			Anim_Manager anim_manager = temp_go.GetComponent<Anim_Manager>();
