@@ -15,7 +15,7 @@ public class LOGIC_ILZOOM : MonoBehaviour, IChildGenericManager
 
 			GameObject lcamera = parent_manager._Content.transform.parent.gameObject;
 			float _zoom = int.Parse(action.ZOOM)+1;
-			float _dur = int.Parse(action.FRAME);
+			float _dur = float.Parse(action.FRAME);
 
 			Vector3 _scale = new Vector3(_zoom, _zoom, 1);
 			
