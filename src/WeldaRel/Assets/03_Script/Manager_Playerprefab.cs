@@ -2,7 +2,7 @@ using UnityEngine;
 
 // The player's records, kept in PlayerPrefs.
 // _flag_scene, _flag_background, _flag_endgind: each set adds one id to its record, "id,id,id" (readers test .Contains(id)).
-// _flag_Rank: the rank of the last ending, "S".."D" ("" before the first).
+// _flag_Rank: the best rank reached, "S".."D" ("" before the first ending).
 // _flag_play: the flags of this play-through as one string (see Manager_Flag).
 public class Manager_Playerprefab : MonoSingleton<Manager_Playerprefab>
 {
@@ -11,6 +11,7 @@ public class Manager_Playerprefab : MonoSingleton<Manager_Playerprefab>
 	private const string PREFS_KEY_ENDING = "Flag_Ending";
 	private const string PREFS_KEY_RANK = "Flag_Rank";
 	private const char SEPARATOR = ',';
+	private const string RANKS = "SABCD";
 
 	//the scenes seen (DEMO's NO)
 	public string _flag_scene
@@ -30,10 +31,16 @@ public class Manager_Playerprefab : MonoSingleton<Manager_Playerprefab>
 		get { return PlayerPrefs.GetString(PREFS_KEY_ENDING); }
 		set { AddRecord(PREFS_KEY_ENDING, value); }
 	}
+	//the best rank reached: NOVELCLEAR sets "D" for every plain ending, and only a better rank replaces the stored one
 	public string _flag_Rank
 	{
 		get { return PlayerPrefs.GetString(PREFS_KEY_RANK); }
-		set { PlayerPrefs.SetString(PREFS_KEY_RANK, value); }
+		set {
+			string rank = PlayerPrefs.GetString(PREFS_KEY_RANK);
+			if (rank == string.Empty || RANKS.IndexOf(value) < RANKS.IndexOf(rank)) {
+				PlayerPrefs.SetString(PREFS_KEY_RANK, value);
+			}
+		}
 	}
 	public string _flag_play
 	{

@@ -375,7 +375,7 @@ public class NOVELCLEAR : MonoBehaviour,IChildGenericManager{
 	}
 	public void Show2_clicked()
 	{
-		MonoSingleton<Manager_Game>.instance._isNovelClear_showpopup1 = false;
+		MonoSingleton<Manager_Game>.instance._isNovelClear_showpopup2 = false;
 		temp_list[1].gameObject.GetComponent<Anim_Manager>().UseTweenColor(new Color(1,1,1,0),0.5f,this,"Exit_End2");
 	}
 	private void Exit_End2(GameObject target)
