@@ -14,13 +14,14 @@ public class StoryTests : GameTest
 		Host.Press("Manager/UI/MainButton/Play");
 		Host.Run(2f);
 		Host.Press("Manager/UI/MainButton/Play");
-		Host.Step();
 		Assert.Equal("02_Game", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
 		Assert.Equal("10001", Story._current_Story.name);
-		Assert.Equal(12, Story._current_Index);
-		Assert.Equal(EnumCategory.DEMO, Story._current_ActionElement.category);
+		Assert.Equal(11, Story._current_Index);
+		Assert.Equal(EnumCategory.PAGE, Story._current_ActionElement.category);
 		Assert.Equal("true", PlayFlag("1001"));
 		Assert.Equal(1, Params[0]);
+		Host.Step();
+		Assert.Equal("01_Lobby", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
 	}
 
 	[Fact]

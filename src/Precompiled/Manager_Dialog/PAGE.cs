@@ -98,7 +98,7 @@ public class PAGE : MonoBehaviour , IChildGenericManager{
 		temp_save_load._XML_Index = (Manager_Story.instance._current_Index -1).ToString ();
 		temp_save_load._XML_Name = Manager_Story.instance._current_Story.name;
 		temp_save_load._logic_data = Manager_Game.instance._logicData;
-		temp_save_load._Parem = Manager_Story.instance.manager_if._param.param_point;
+		temp_save_load._Parem = (int[])Manager_Story.instance.manager_if._param.param_point.Clone ();
 		temp_log_data._data = temp_save_load;
 		Log_List.Add(temp_log_data);
 		if(Log_List.Count >50)

@@ -204,13 +204,13 @@ public class Manager_Log : MonoBehaviour
         string ret_str = string.Empty;
         for (int i = 0; i < temp_arr.Length; i++)
         {
-            if (temp_arr[i].Contains("color")
-                || temp_arr[i].Contains("size"))
+            if (i % 2 == 1 && (temp_arr[i].Contains("color")
+                || temp_arr[i].Contains("size")))
             {
                 temp_arr[i] = string.Empty;
             }
 
-            if (temp_arr[i].Contains("dash"))
+            if (i % 2 == 1 && temp_arr[i].Contains("dash"))
             {
                 temp_arr[i] = "<" + temp_arr[i] + ">";
             }
