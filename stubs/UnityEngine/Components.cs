@@ -127,7 +127,8 @@ namespace UnityEngine
 		public string Shown()
 		{
 			Renderer r = GetComponent<Renderer>();
-			return r != null && !r.enabled ? null : string.Format("text \"{0}\"{1}", text, color.a < 1 ? string.Format(" a={0:0.00}", color.a) : "");
+			if (string.IsNullOrEmpty(text) || r != null && !r.enabled) return null;
+			return string.Format("text \"{0}\"{1}", text, color.a < 1 ? string.Format(" a={0:0.00}", color.a) : "");
 		}
 	}
 
