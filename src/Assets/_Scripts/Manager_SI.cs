@@ -179,6 +179,8 @@ public class Manager_SI : MonoBehaviour , IGenericManager
         for (int i = 0; i < sd.Count; i++) {
             GameObject button_go = Parent_Button.transform.GetChild(i).gameObject;
             button_go.GetComponent<BoxCollider>().enabled = isCanClick;
+            if (Check_UseCourage(i) && Manager_Game.instance._courage_point == 0)
+                button_go.GetComponent<BoxCollider>().enabled = false;
         }
     }
 

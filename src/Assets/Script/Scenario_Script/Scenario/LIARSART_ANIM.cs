@@ -276,13 +276,15 @@ public class LIARSART_ANIM : MonoBehaviour {
         la_100_180.transform.localPosition = la_100_170.transform.localPosition;
         int temp = 0;
         Debug.LogWarning (la_100_180.transform.localRotation.z);
-        if (la_100_180.transform.localRotation.z == (-22.5f) * ml._liarsart_demoend._count) {
+        float angle = la_100_180.transform.localEulerAngles.z;
+        if (angle > 180) angle = angle - 360;
+        if (angle == (-22.5f) * ml._liarsart_demoend._count) {
             //			正解で同じ
             temp = 0;
-        } else if (la_100_180.transform.localRotation.z < (-22.5f) * ml._liarsart_demoend._count) {
+        } else if (angle < (-22.5f) * ml._liarsart_demoend._count) {
             //			正解が大きい
             temp = 1;
-        } else if (la_100_180.transform.localRotation.z > (-22.5f) * ml._liarsart_demoend._count) {
+        } else if (angle > (-22.5f) * ml._liarsart_demoend._count) {
             //			正解が小さい
             temp = -1;
         }
