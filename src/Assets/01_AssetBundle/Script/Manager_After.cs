@@ -241,7 +241,7 @@ public class Manager_After : MonoBehaviour {
 				gameObject.transform.Find ("Image").GetChild (1).gameObject.SetActive (false);
 				gameObject.transform.Find ("Image").GetChild (2).gameObject.SetActive (false);
 				gameObject.transform.Find ("Image").GetChild (3).gameObject.SetActive (false);
-				if (isUnlock [1]) {
+				if (isUnlock [2]) {
 					gameObject.transform.Find ("Image").GetChild (2).gameObject.SetActive (true);
 				}
 				break;
@@ -255,7 +255,7 @@ public class Manager_After : MonoBehaviour {
 				gameObject.transform.Find ("Image").GetChild (1).gameObject.SetActive (false);
 				gameObject.transform.Find ("Image").GetChild (2).gameObject.SetActive (false);
 				gameObject.transform.Find ("Image").GetChild (3).gameObject.SetActive (false);
-				if (isUnlock [2]) {
+				if (isUnlock [3]) {
 					gameObject.transform.Find ("Image").GetChild (3).gameObject.SetActive (true);
 
 				}
