@@ -123,7 +123,6 @@ namespace UnityEngine
 	{
 		public string text = "";
 		public Color color = Color.white;
-		public int fontSize;
 		public string Shown()
 		{
 			Renderer r = GetComponent<Renderer>();
@@ -165,7 +164,6 @@ namespace UnityEngine.UI
 	{
 		[SerializeField] protected string m_Text = "";
 		public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
-		public int fontSize;
 		static readonly Regex Tags = new Regex("</?(color|size|dash|b|i)(=[^>]*)?>");
 		// The text as shown, without its rich-text tags.
 		public static string Visible(string text) { return Tags.Replace(text ?? "", ""); }

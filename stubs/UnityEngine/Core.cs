@@ -37,7 +37,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj) { World.Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { World.Destroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { World.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object obj) { World.Keep(obj); }
 
 		public static Object Instantiate(Object original) { return Cloner.Instantiate(original, null, false, null); }
@@ -64,7 +63,6 @@ namespace UnityEngine
 
 	public class ScriptableObject : Object
 	{
-		public static T CreateInstance<T>() where T : ScriptableObject { return (T)Activator.CreateInstance(typeof(T), true); }
 	}
 
 	public sealed class GameObject : Object
@@ -116,23 +114,6 @@ namespace UnityEngine
 				if (type.IsInstanceOfType(c) && !c.destroyed) return c;
 			return null;
 		}
-		public T[] GetComponents<T>()
-		{
-			List<T> list = new List<T>();
-			foreach (Component c in components) if (c is T t && !c.destroyed) list.Add(t);
-			return list.ToArray();
-		}
-		public T GetComponentInChildren<T>()
-		{
-			T mine = GetComponent<T>();
-			if (mine != null && !mine.Equals(null)) return mine;
-			foreach (Transform c in tr.children)
-			{
-				T found = c.gameObject.GetComponentInChildren<T>();
-				if (found != null && !found.Equals(null)) return found;
-			}
-			return default(T);
-		}
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type)
 		{
@@ -166,11 +147,8 @@ namespace UnityEngine
 		public GameObject gameObject { get { return go; } }
 		public Transform transform { get { return go.transform; } }
 		public override string name { get { return go.name; } set { go.name = value; } }
-		public string tag { get { return "Untagged"; } }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
-		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 		// Engine components' own parts of the frame: on waking (play on awake) and after Update (clocks).
 		internal virtual void StandInAwake() { }
 		internal virtual void StandInTick() { }
@@ -193,8 +171,6 @@ namespace UnityEngine
 		public Vector3 localScale { get { return scale; } set { scale = value; } }
 		public Vector3 localEulerAngles { get { return euler; } set { euler = value; } }
 		public Quaternion localRotation { get { return Quaternion.Euler(euler); } set { euler = value.eulerAngles; } }
-		public Quaternion rotation { get { return localRotation; } set { localRotation = value; } }
-		public Vector3 eulerAngles { get { return euler; } set { euler = value; } }
 		// World position = parent's world position + local position (rotation and scale are not applied).
 		public Vector3 position
 		{
@@ -218,12 +194,6 @@ namespace UnityEngine
 			if (worldPositionStays) position = world;
 			if (go.live && !was && go.activeInHierarchy) World.Activated(go);
 		}
-		public void SetAsFirstSibling()
-		{
-			if (ReferenceEquals(parentTransform, null)) return;
-			parentTransform.children.Remove(this);
-			parentTransform.children.Insert(0, this);
-		}
 
 		// A direct child by name, or a path of names ("A/B").
 		public Transform Find(string path)
@@ -245,7 +215,6 @@ namespace UnityEngine
 	public class RectTransform : Transform
 	{
 		public Vector2 sizeDelta;
-		public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
 	}
 
 	public class Behaviour : Component
@@ -261,7 +230,6 @@ namespace UnityEngine
 				World.EnabledChanged(this);
 			}
 		}
-		public bool isActiveAndEnabled { get { return enabledValue && go.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -270,10 +238,6 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { World.AddInvoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { World.CancelInvoke(this, null); }
 		public void CancelInvoke(string methodName) { World.CancelInvoke(this, methodName); }
-		public bool IsInvoking(string methodName) { return World.IsInvoking(this, methodName); }
 		public Coroutine StartCoroutine(IEnumerator routine) { return World.StartCoroutine(this, routine); }
-		public void StopAllCoroutines() { World.StopCoroutines(this, null); }
-		public void StopCoroutine(Coroutine routine) { World.StopCoroutines(this, routine); }
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

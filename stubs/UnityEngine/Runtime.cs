@@ -18,16 +18,14 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float fixedDeltaTime = 0.02f;
-		public static int frameCount { get; private set; }
 		internal static void Advance(float unscaled)
 		{
 			unscaledDeltaTime = unscaled;
 			deltaTime = unscaled * timeScale;
 			unscaledTime += unscaled;
 			time += deltaTime;
-			frameCount++;
 		}
-		internal static void Reset() { timeScale = 1f; time = unscaledTime = deltaTime = unscaledDeltaTime = 0f; frameCount = 0; }
+		internal static void Reset() { timeScale = 1f; time = unscaledTime = deltaTime = unscaledDeltaTime = 0f; }
 	}
 
 	public static class Debug
@@ -107,10 +105,7 @@ namespace UnityEngine
 		public static void SetString(string key, string value) { Set(key, value); }
 		public static void SetInt(string key, int value) { Set(key, value); }
 		public static void SetFloat(string key, float value) { Set(key, value); }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
 		public static void DeleteAll() { Values.Clear(); Save(); }
-		public static void Save(bool unused = true) { Save(); }
 	}
 
 	public static class Resources

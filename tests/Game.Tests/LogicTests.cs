@@ -13,7 +13,7 @@ public class LogicTests : GameTest
 	static Manager_Logic Logic { get { return Story.manager_logic; } }
 	static Manager_Game Game { get { return MonoSingleton<Manager_Game>.instance; } }
 	static Transform Slot(string name) { return GameObject.Find(Board + "Parent_Slot/" + name).transform.GetChild(0); }
-	static string[] Rows() { return Logic._Content1.transform.Cast<Transform>().Select(t => t.GetComponentInChildren<Text>().text).ToArray(); }
+	static string[] Rows() { return Logic._Content1.transform.Cast<Transform>().Select(t => t.GetChild(0).GetComponent<Text>().text).ToArray(); }
 	static void Tap(string path) { Assert.True(Host.Press(path), path); Host.Run(0.6f); }
 
 	[Fact]

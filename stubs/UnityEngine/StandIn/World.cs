@@ -158,10 +158,6 @@ namespace UnityEngine.StandIn
 		{
 			invokes.RemoveAll(e => ReferenceEquals(e.target, target) && (method == null || e.method == method));
 		}
-		internal static bool IsInvoking(MonoBehaviour target, string method)
-		{
-			return invokes.Exists(e => ReferenceEquals(e.target, target) && e.method == method);
-		}
 		static void RunInvokes()
 		{
 			List<InvokeEntry> due = invokes.FindAll(e => e.due <= Time.time);
@@ -183,10 +179,6 @@ namespace UnityEngine.StandIn
 			routines.Add(r);
 			Advance(r);
 			return r.handle;
-		}
-		internal static void StopCoroutines(MonoBehaviour owner, Coroutine which)
-		{
-			foreach (Routine r in routines.FindAll(x => ReferenceEquals(x.owner, owner) && (which == null || x.handle == which))) Finish(r);
 		}
 		static void Finish(Routine r) { routines.Remove(r); r.handle.done = true; }
 		static void Advance(Routine r)
