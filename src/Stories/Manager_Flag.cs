@@ -14,15 +14,10 @@ public class Manager_Flag : MonoSingleton<Manager_Flag>
 
 	private Dictionary<string, string> Dictionary_Flag_System = new Dictionary<string, string>();
 	private Dictionary<string, string> Dictionary_Flag_Play = new Dictionary<string, string>();
-	private bool isSystemLoaded;
 
 	public Dictionary<string, string> _Dictionary_Flag_System
 	{
-		get
-		{
-			LoadSystem();
-			return Dictionary_Flag_System;
-		}
+		get { return Dictionary_Flag_System; }
 	}
 	public Dictionary<string, string> _Dictionary_Flag_Play
 	{
@@ -32,7 +27,7 @@ public class Manager_Flag : MonoSingleton<Manager_Flag>
 	void Awake()
 	{
 		DontDestroyOnLoad(this.gameObject);
-		LoadSystem();
+		SetDictionary(Dictionary_Flag_System, PlayerPrefs.GetString(PREFS_KEY_SYSTEM));
 	}
 
 	//adds the flag, or overwrites its value
@@ -94,18 +89,9 @@ public class Manager_Flag : MonoSingleton<Manager_Flag>
 		return sb.ToString();
 	}
 
-	private void LoadSystem()
-	{
-		if (isSystemLoaded) {
-			return;
-		}
-		SetDictionary(Dictionary_Flag_System, PlayerPrefs.GetString(PREFS_KEY_SYSTEM));
-		isSystemLoaded = true;
-	}
-
 	private void SaveIfSystem(Dictionary<string, string> dictionary)
 	{
-		if (dictionary == Dictionary_Flag_System && isSystemLoaded) {
+		if (dictionary == Dictionary_Flag_System) {
 			PlayerPrefs.SetString(PREFS_KEY_SYSTEM, GetDictionaryString(Dictionary_Flag_System));
 		}
 	}

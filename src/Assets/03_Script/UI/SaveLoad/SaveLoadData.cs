@@ -48,18 +48,7 @@ public class SaveLoadData
 	}
 	public int[] _Parem
 	{
-		get
-		{
-			//a serializer may leave the array empty: keep 16 slots
-			if (Parem == null || Parem.Length < PAREM_COUNT) {
-				int[] temp = new int[PAREM_COUNT];
-				if (Parem != null) {
-					Array.Copy(Parem, temp, Parem.Length);
-				}
-				Parem = temp;
-			}
-			return Parem;
-		}
+		get { return Parem; }
 		set { Parem = value; }
 	}
 }
