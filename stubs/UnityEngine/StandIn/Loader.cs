@@ -91,7 +91,7 @@ namespace UnityEngine.StandIn
 
 	internal class Loader
 	{
-		class Pending { public object target; public FieldInfo field; public string paths; public string file; }
+		class Pending { public object target; public FieldInfo field; public string paths; }
 		readonly List<GameObject> tops = new List<GameObject>();
 		readonly List<Pending> refs = new List<Pending>();
 		readonly string file;
@@ -168,7 +168,7 @@ namespace UnityEngine.StandIn
 			foreach (XElement c in e.Elements())
 			{
 				FieldInfo f = Serial.Fields(type).Find(x => x.Name == c.Name.LocalName) ?? throw new Exception(file + ": " + type.Name + " has no field " + c.Name);
-				f.SetValue(target, ReadValue(c, f.FieldType, target, f));
+				f.SetValue(target, ReadValue(c, f.FieldType));
 			}
 			Serial.Fill(target, 0);
 		}
@@ -178,26 +178,17 @@ namespace UnityEngine.StandIn
 			Type t = f.FieldType, item = Serial.ItemType(t);
 			bool isRef = typeof(Object).IsAssignableFrom(t) || (item != null && typeof(Object).IsAssignableFrom(item));
 			if (isRef) { refs.Add(new Pending { target = target, field = f, paths = text }); return; }
-			if (item != null)
-			{
-				IList list = MakeList(t, 0);
-				string[] parts = text.Length == 0 ? new string[0] : text.Split(',');
-				list = MakeList(t, parts.Length);
-				for (int i = 0; i < parts.Length; i++) Put(list, i, Serial.Parse(parts[i], item));
-				f.SetValue(target, list);
-				return;
-			}
-			f.SetValue(target, Serial.Parse(text, t));
+			f.SetValue(target, item != null ? SplitList(t, text, part => Serial.Parse(part, item)) : Serial.Parse(text, t));
 		}
 
-		object ReadValue(XElement c, Type t, object owner, FieldInfo f)
+		object ReadValue(XElement c, Type t)
 		{
 			Type item = Serial.ItemType(t);
 			if (item != null)
 			{
 				List<XElement> items = new List<XElement>(c.Elements());
 				IList list = MakeList(t, items.Count);
-				for (int i = 0; i < items.Count; i++) Put(list, i, ReadItem(items[i], item));
+				for (int i = 0; i < items.Count; i++) list[i] = ReadItem(items[i], item);
 				return list;
 			}
 			if (typeof(Object).IsAssignableFrom(t))
@@ -226,18 +217,21 @@ namespace UnityEngine.StandIn
 			for (int i = 0; i < n; i++) list.Add(null);
 			return list;
 		}
-		static void Put(IList list, int i, object v) { list[i] = v; }
+		// A list or array from comma-separated parts.
+		static IList SplitList(Type t, string text, Func<string, object> read)
+		{
+			string[] parts = text.Length == 0 ? new string[0] : text.Split(',');
+			IList list = MakeList(t, parts.Length);
+			for (int i = 0; i < parts.Length; i++) list[i] = read(parts[i]);
+			return list;
+		}
 
 		void Resolve()
 		{
 			foreach (Pending p in refs)
 			{
 				Type t = p.field.FieldType, item = Serial.ItemType(t);
-				if (item == null) { p.field.SetValue(p.target, Find(p.paths, t)); continue; }
-				string[] parts = p.paths.Length == 0 ? new string[0] : p.paths.Split(',');
-				IList list = MakeList(t, parts.Length);
-				for (int i = 0; i < parts.Length; i++) Put(list, i, Find(parts[i].Trim(), item));
-				p.field.SetValue(p.target, list);
+				p.field.SetValue(p.target, item == null ? Find(p.paths, t) : SplitList(t, p.paths, part => Find(part.Trim(), item)));
 			}
 		}
 
