@@ -362,7 +362,7 @@ public class Manager_Game : MonoSingleton<Manager_Game>
 
 			AudioListener.volume = 0.0f;//인스턴스 끝나면 다시풀기
 
-			ms.manager_if._param.param_point = new int[MonoSingleton<Manager_LoadScene>.instance._data._Parem.Length];
+			ms.manager_if._param.param_point = (int[])MonoSingleton<Manager_LoadScene>.instance._data._Parem.Clone();
 		}
 		else
 		{
