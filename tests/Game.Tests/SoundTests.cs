@@ -44,6 +44,7 @@ public class SoundTests : GameTest
 		Assert.Equal(new[] { "bgm00007", "bgm00008" }, Under("Manager/Bgm"));
 		Assert.Equal("bgm00008", Bgm.name);
 		Assert.InRange(Audio(first).volume, 0.2f, 0.5f);
+		Assert.InRange(Audio(Bgm).volume, 0.2f, 0.5f);
 		Host.Run(1.4f);
 		Assert.True(first == null);
 		Assert.Equal(new[] { "bgm00008" }, Under("Manager/Bgm"));
@@ -116,7 +117,7 @@ public class SoundTests : GameTest
 		Options._volume_se = 3;
 		Host.Run(1.4f);
 		Assert.Equal(0.3f, Audio(Story.manager_se.Get_msg_se(0)).volume, 3);
-		Assert.InRange(Audio(Story.manager_se.Get_loopvoice_se(0)).volume, 0.4f, 0.8f);
+		Assert.InRange(Audio(Story.manager_se.Get_loopvoice_se(0)).volume, 0.32f, 0.37f);
 		NoErrors();
 	}
 
