@@ -171,11 +171,27 @@ namespace UnityEngine
 		public Vector3 localScale { get { return scale; } set { scale = value; } }
 		public Vector3 localEulerAngles { get { return euler; } set { euler = value; } }
 		public Quaternion localRotation { get { return Quaternion.Euler(euler); } set { euler = value.eulerAngles; } }
-		// World position = parent's world position + local position (rotation and scale are not applied).
+		// World position = parent's world position + local position times the parents' scale (rotation is not applied).
 		public Vector3 position
 		{
-			get { return ReferenceEquals(parentTransform, null) ? pos : parentTransform.position + pos; }
-			set { pos = ReferenceEquals(parentTransform, null) ? value : value - parentTransform.position; }
+			get
+			{
+				if (ReferenceEquals(parentTransform, null)) return pos;
+				Vector3 s = parentTransform.WorldScale();
+				return parentTransform.position + new Vector3(pos.x * s.x, pos.y * s.y, pos.z * s.z);
+			}
+			set
+			{
+				if (ReferenceEquals(parentTransform, null)) { pos = value; return; }
+				Vector3 d = value - parentTransform.position, s = parentTransform.WorldScale();
+				pos = new Vector3(s.x == 0 ? pos.x : d.x / s.x, s.y == 0 ? pos.y : d.y / s.y, s.z == 0 ? pos.z : d.z / s.z);
+			}
+		}
+		Vector3 WorldScale()
+		{
+			if (ReferenceEquals(parentTransform, null)) return scale;
+			Vector3 p = parentTransform.WorldScale();
+			return new Vector3(p.x * scale.x, p.y * scale.y, p.z * scale.z);
 		}
 		public Transform parent { get { return parentTransform == null ? null : parentTransform; } set { SetParent(value, true); } }
 		public Transform root { get { return ReferenceEquals(parentTransform, null) ? this : parentTransform.root; } }

@@ -165,9 +165,29 @@ namespace UnityEngine.Events
 	public class UnityEvent
 	{
 		readonly List<UnityAction> calls = new List<UnityAction>();
+		// The calls wired in the inspector (from the scene or prefab file), run before the listeners added in code.
+		[SerializeField] List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
 		public void AddListener(UnityAction call) { calls.Add(call); }
 		public void RemoveAllListeners() { calls.Clear(); }
-		public void Invoke() { foreach (UnityAction c in calls.ToArray()) c(); }
+		public void Invoke()
+		{
+			foreach (PersistentCall p in m_PersistentCalls) p.Invoke();
+			foreach (UnityAction c in calls.ToArray()) c();
+		}
+	}
+
+	// An inspector-wired call: a method without arguments, on the first component of the target object that has it.
+	[Serializable]
+	public class PersistentCall
+	{
+		public GameObject m_Target;
+		public string m_MethodName;
+		internal void Invoke()
+		{
+			if (m_Target == null) return;
+			Component c = m_Target.components.Find(x => !x.destroyed && World.Method(x.GetType(), m_MethodName, false) != null);
+			if (c != null) World.Send(c, m_MethodName);
+		}
 	}
 }
 

@@ -100,16 +100,22 @@ public class LogicTests : GameTest
 		Assert.False(Host.Press(Board + "Parent_Char/Char1"));
 	}
 
+	// The board's zoom buttons, wired to Manager_Logic.ScaleUp/ScaleDown in the scene.
 	[Fact]
-	public void ScaleUpAndDownStayWithinTheZoomBounds()
+	public void ZoomButtonsScaleTheBoardWithinTheZoomBounds()
 	{
 		NewGame("96002");
-		Transform scale = Logic._Content.transform.parent;
-		Logic.ScaleUp();
+		Transform scale = Logic._Content.transform.parent, character = GameObject.Find(Board + "Parent_Char/Char1").transform;
+		void Zoom(string button, int taps) { for (int i = 0; i < taps; i++) Assert.True(Host.Press(Canvas + button)); }
+		Assert.Equal(new Vector3(-180, 160, 0), character.position);
+		Zoom("ScaleUp", 1);
 		Assert.Equal(1f, scale.localScale.x);
-		for (int i = 0; i < 20; i++) Logic.ScaleDown();
+		Zoom("ScaleDown", 4);
+		Assert.Equal(-144f, character.position.x, 3);
+		Assert.Equal(128f, character.position.y, 3);
+		Zoom("ScaleDown", 20);
 		Assert.Equal(0.4f, scale.localScale.x, 3);
-		for (int i = 0; i < 20; i++) Logic.ScaleUp();
+		Zoom("ScaleUp", 20);
 		Assert.Equal(1f, scale.localScale.x, 3);
 	}
 }
