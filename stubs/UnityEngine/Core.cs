@@ -187,7 +187,7 @@ namespace UnityEngine
 				pos = new Vector3(s.x == 0 ? pos.x : d.x / s.x, s.y == 0 ? pos.y : d.y / s.y, s.z == 0 ? pos.z : d.z / s.z);
 			}
 		}
-		Vector3 WorldScale()
+		internal Vector3 WorldScale()
 		{
 			if (ReferenceEquals(parentTransform, null)) return scale;
 			Vector3 p = parentTransform.WorldScale();

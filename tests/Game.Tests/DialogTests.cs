@@ -133,6 +133,23 @@ public class DialogTests : GameTest
 		NoErrors();
 	}
 
+	// 92005: TEXT_FADE to alpha 0.5 before the first page; after its PBR, PAGE END and TEXT_FADE to alpha 1, which finds
+	// no lines (the tap's page end has destroyed them) and so colours the next page's.
+	[Fact]
+	public void TextFadeAfterATappedPageEndColoursTheNextPage()
+	{
+		NewGame("92005");
+		Options._typing_speed = Enum_Typing_Speed.MAX;
+		Host.Run(0.5f);
+		Assert.Equal(0.5f, Dialog.Get_text_field(1).GetComponent<UguiNovelText>().color.a);
+		Tap();
+		Host.Run(0.5f);
+		Assert.Equal(9, Story._current_Index);
+		Assert.Equal("Two", Line(1));
+		Assert.Equal(1f, Dialog.Get_text_field(1).GetComponent<UguiNovelText>().color.a);
+		NoErrors();
+	}
+
 	[Fact]
 	public void SkipStopsAtTheFirstUnreadLineUnlessTheOptionAllows()
 	{

@@ -39,7 +39,8 @@ namespace UnityEngine.StandIn
 			for (int n = (int)Math.Round(seconds / FrameTime); n > 0 && !QuitRequested; n--) Step();
 		}
 
-		// A tap on the button of the object at path; false when nothing there takes it.
+		// A tap on the button of the object at path; false when nothing there takes it. As in Unity, the tap ends its
+		// frame: what its handler destroys is gone before the next frame, and an exception it throws is only logged.
 		public static bool Press(string path)
 		{
 			GameObject go = GameObject.Find(path);
@@ -47,8 +48,33 @@ namespace UnityEngine.StandIn
 		}
 		public static bool Press(GameObject go)
 		{
+			if (Covered(go)) return false;
 			foreach (Component c in go.components.ToArray())
-				if (c is IPressable p && !c.destroyed && p.Press()) return true;
+			{
+				if (!(c is IPressable p) || c.destroyed) continue;
+				bool taken;
+				try { taken = p.Press(); }
+				catch (Exception e) { Debug.LogException(e); taken = true; }
+				if (taken) { World.FlushDestroys(); return true; }
+			}
+			return false;
+		}
+
+		// As in Unity, where a tap goes to the first collider on its way: a button is covered while an active object
+		// with an enabled collider lies over it, that is one of its own children (a Lock, a Cover), or an object nearer
+		// the camera (smaller world z) whose BoxCollider spans the whole 1280x720 screen (a fade).
+		static bool Covered(GameObject go)
+		{
+			foreach (GameObject o in World.Live())
+			{
+				Collider c = o.GetComponent<Collider>();
+				if (o == go || c == null || !c.enabled || !o.activeInHierarchy) continue;
+				for (Transform t = o.transform.parentTransform; !ReferenceEquals(t, null); t = t.parentTransform)
+					if (t == go.transform) return true;
+				Vector3 s = o.transform.WorldScale();
+				if (c is BoxCollider b && Math.Abs(b.size.x * s.x) >= 1280 && Math.Abs(b.size.y * s.y) >= 720
+					&& o.transform.position.z < go.transform.position.z) return true;
+			}
 			return false;
 		}
 

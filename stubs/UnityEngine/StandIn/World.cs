@@ -217,7 +217,7 @@ namespace UnityEngine.StandIn
 			if (t > 0) timed.Add(new TimedDestroy { target = obj, due = Time.time + t });
 			else if (!pending.Contains(obj)) pending.Add(obj);
 		}
-		static void FlushDestroys()
+		internal static void FlushDestroys()
 		{
 			while (pending.Count > 0)
 			{
