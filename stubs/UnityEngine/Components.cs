@@ -195,6 +195,11 @@ namespace UnityEngine.UI
 		public bool Press()
 		{
 			if (!interactable || !enabled || !gameObject.activeInHierarchy) return false;
+			for (Transform t = transform; t != null; t = t.parent)
+			{
+				GraphicRaycaster raycaster = t.GetComponent<GraphicRaycaster>();
+				if (raycaster != null) { if (!raycaster.enabled) return false; break; }
+			}
 			onClick.Invoke();
 			return true;
 		}

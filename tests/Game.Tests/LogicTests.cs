@@ -117,5 +117,8 @@ public class LogicTests : GameTest
 		Assert.Equal(0.4f, scale.localScale.x, 3);
 		Zoom("ScaleUp", 20);
 		Assert.Equal(1f, scale.localScale.x, 3);
+		Host.Run(5.2f);   // LOGIC_CTL FALSE: the board's raycaster is off
+		Assert.False(Host.Press(Canvas + "ScaleDown"));
+		Assert.Equal(1f, scale.localScale.x, 3);
 	}
 }
