@@ -39,9 +39,10 @@ public class LOGIC_MODE : MonoBehaviour, IChildGenericManager
 						{
 							string[] _keidata = MonoSingleton<Manager_Game>.instance._logicData.Split('%');
 
-							for(int i = 0; i < _temp_Parent_slot.transform.childCount; i++)
+							for(int i = 0; i < _temp_Parent_slot.transform.childCount && i < _keidata.Length; i++)
 							{
 								string[] _keisplited = _keidata[i].Split('-');
+								if(_keisplited.Length < 3) continue;
 
 								_temp_Parent_slot.transform.GetChild(i).name = _keisplited[0];
 								_temp_Parent_slot.transform.GetChild(i).GetChild(0).name = _keisplited[1];
@@ -96,7 +97,7 @@ public class LOGIC_MODE : MonoBehaviour, IChildGenericManager
 		{
 			string[] _keidata = MonoSingleton<Manager_Game>.instance._logicData.Split('%');
 
-			for(int i = 0; i < _temp_Parent_slot.transform.childCount; i++)
+			for(int i = 0; i < _temp_Parent_slot.transform.childCount && i < _keidata.Length; i++)
 			{
 				string[] _keisplited = _keidata[i].Split('-');
 				if(_keisplited.Length > 2){

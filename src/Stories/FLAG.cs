@@ -79,7 +79,15 @@ public class FLAG : MonoBehaviour, IChildGenericManager
                     action.OFF == "6530" ||
                     action.OFF == "6531" ||
                     action.OFF == "6533" ||
-                    action.OFF == "6500"
+                    action.OFF == "6500" ||
+                    action.OFF == "6501" ||
+                    action.OFF == "6502" ||
+                    action.OFF == "6503" ||
+                    action.OFF == "6504" ||
+                    action.OFF == "6505" ||
+                    action.OFF == "6506" ||
+                    action.OFF == "6507" ||
+                    action.OFF == "6508"
                     )
                 {
                     temp_dictionary = m._Dictionary_Flag_System;

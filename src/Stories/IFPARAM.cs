@@ -180,7 +180,7 @@ public class IFPARAM : MonoBehaviour, IChildGenericManager
 
     private bool RANGE_OUT(int val, int choice, int range)
     {
-        if (choice - range >= val || val >= choice + range)
+        if (choice - range > val || val > choice + range)
         {
             return true;
         }

@@ -185,7 +185,7 @@ public class IFRV : MonoBehaviour, IChildGenericManager
 
     private bool RANGE_OUT(int val, int choice, int range)
     {
-        if (choice - range >= val || val >= choice + range)
+        if (choice - range > val || val > choice + range)
         {
             return true;
         }

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Utage;
@@ -77,6 +78,7 @@ public class DialogTests : GameTest
 		Tap();
 		Host.Run(0.5f);
 		Assert.InRange(Line(2).Length, 7, 9);
+		Assert.Equal(8f, Dialog.Get_text_field(2).GetComponent<RectTransform>().sizeDelta.y);
 		NoErrors();
 	}
 
@@ -147,6 +149,23 @@ public class DialogTests : GameTest
 		Assert.Equal(9, Story._current_Index);
 		Assert.Equal("Two", Line(1));
 		Assert.Equal(1f, Dialog.Get_text_field(1).GetComponent<UguiNovelText>().color.a);
+		NoErrors();
+	}
+
+	// 92006: a red tag faded out over 1 s (59 steps) twice; each fade steps its alpha down from ff
+	[Fact]
+	public void TextFadeStepsTheColourTagFromOpaqueEachTime()
+	{
+		string Alpha() { return Regex.Match(Dialog.Get_text_field(1).GetComponent<UguiNovelText>().text, "<color=#ff0000(.*?)>").Groups[1].Value; }
+		void StepTo(int index) { for (int i = 0; i < 600 && Story._current_Index < index; i++) Host.Step(); }
+		NewGame("92006");
+		Options._typing_speed = Enum_Typing_Speed.MAX;
+		StepTo(4);
+		Assert.Equal("ff", Alpha());
+		Host.Run(1.2f);
+		Assert.Equal("04", Alpha());
+		StepTo(6);
+		Assert.Equal("ff", Alpha());
 		NoErrors();
 	}
 

@@ -69,6 +69,23 @@ public class LogicTests : GameTest
 		NoErrors();
 	}
 
+	// Saved board data with fewer entries than slots, or an entry of fewer than three parts, fills what it holds
+	[Fact]
+	public void SavedSlotsShortOfTheBoardFillWhatTheyHold()
+	{
+		foreach (string saved in new[] { "1-9611-spare key", "1-9611-spare key%2" })
+		{
+			Restart();
+			Host.LoadScene("00_Logo");
+			MonoSingleton<Manager_LoadScene>.instance._data._logic_data = saved;
+			NewGame("96002");
+			Assert.Equal("spare key", Slot("1").GetComponent<TextMesh>().text);
+			Assert.Equal("", Slot("2").GetComponent<TextMesh>().text);
+			Assert.Equal(5, Story._current_Index);
+			NoErrors();
+		}
+	}
+
 	[Fact]
 	public void SlotListsOnlyKeywordsWhosePlayFlagIsSetSixRowsThenAnArrow()
 	{

@@ -67,7 +67,7 @@ public class ScenarioControlTests : GameTest
 		TypeName("Family", "");
 		TypeName("name", "Alexandria");
 		Assert.Equal("Hojo", Text(Names + "Text/Family"));
-		Assert.Equal("Alexan", Text(Names + "Text/Name"));
+		Assert.Equal("Alexand", Text(Names + "Text/Name"));
 		TypeName("name", "Abigail");
 		Assert.Equal("Abigail", Text(Names + "Text/Name"));
 		TypeName("name", "");

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Jobs 4 (backgrounds), 5 (characters), 6 (cut-ins), 7 (animations) and 10 (screen effects), stories 93001-93006.
+// Jobs 4 (backgrounds), 5 (characters), 6 (cut-ins), 7 (animations) and 10 (screen effects), stories 93001-93007.
 public class StageTests : GameTest
 {
 	static GameObject At(string path) { return GameObject.Find(path); }
@@ -81,6 +81,16 @@ public class StageTests : GameTest
 		Assert.Equal(new Vector3(75, 0, 0), Pos(bg));
 		Assert.Equal(new Vector3(100, 0, 100), Pos(ci));
 		Assert.Equal(0f, Alpha(ci));
+		NoErrors();
+	}
+
+	// 93007: moves, sizes and fades on slots that hold nothing, and groups ended with nothing queued, pass on
+	[Fact]
+	public void ActionsOnEmptySlotsAndEmptyGroupsPassOn()
+	{
+		NewGame("93007");
+		Assert.Equal(13, Story._current_Index);
+		Assert.False(Bg._Is_group_start || Story.manager_cutin._Is_group_start);
 		NoErrors();
 	}
 

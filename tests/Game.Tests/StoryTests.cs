@@ -38,6 +38,9 @@ public class StoryTests : GameTest
 		// SUB 9 and ADD 150 capped at 7 and 100; ADD 5 then DEC 2
 		Assert.Equal(new[] { 0, 3, 0, 0, 0, 0, 1, 1, 0, 0, 0, 0, 0, 0, 7, 100 }, Params);
 		NoErrors();
+		// 90005: system flag 6501 on, then off
+		NewGame("90005");
+		Assert.Equal("false", SystemFlag("6501"));
 	}
 
 	[Fact]

@@ -92,7 +92,7 @@ namespace Button_tk2d
         }
         void AddPressEvent(tk2dButton tk2DButton, tk2dButton.ButtonHandlerDelegate buttonHandlerDelegate)
         {
-            tk2DButton.ButtonUpEvent += buttonHandlerDelegate;
+            tk2DButton.ButtonPressedEvent += buttonHandlerDelegate;
         }
         #endregion
 

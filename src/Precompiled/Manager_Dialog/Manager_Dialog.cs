@@ -314,7 +314,7 @@ public class Manager_Dialog : MonoBehaviour , IGenericManager {
 			string temp_text_str = _text.text;
 			int temp_num = temp_text_str.IndexOf("<size=");
 
-			temp_text_str = temp_text_str.Substring (temp_num + 6 , 2);
+			temp_text_str = temp_text_str.Substring (temp_num + 6 , temp_text_str.IndexOf ('>', temp_num) - temp_num - 6);
 			temp_text.GetComponent<RectTransform> ().sizeDelta = new Vector2 (1500, float.Parse (temp_text_str));
 		}
 		_TextLength = GetTextLength (_text.text);

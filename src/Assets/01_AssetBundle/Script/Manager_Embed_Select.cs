@@ -85,7 +85,7 @@ public class Manager_EMBED_EDIT : MonoBehaviour {
 			if( keyboard.done )
 			{
 				if (keyboard.text.Length>7) {
-					Selected.text = keyboard.text.Remove (6);
+					Selected.text = keyboard.text.Remove (7);
 				}
 				else if (keyboard.text.Length == 0) {
 					Debug.Log ("123");

@@ -16,6 +16,7 @@ public class ANIMATION_FADE : MonoBehaviour, IChildGenericManager
         if (IsContain(action,checksStrings))
 		{
 			GameObject temp_go = parent_manager.get_slot(int.Parse(action.SLOT));
+			if (temp_go == null) { CallComplete(); return; }
 
 			float play_frame = float.Parse(action.FRAME);
 

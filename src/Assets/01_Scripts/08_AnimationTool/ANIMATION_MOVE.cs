@@ -19,6 +19,7 @@ public class ANIMATION_MOVE : MonoBehaviour, IChildGenericManager
 		{
 			int num = int.Parse(action.SLOT);
 			GameObject temp_go = parent_manager.get_slot(num);
+			if (temp_go == null) { CallComplete(); return; }
 
 			Vector3 ChangePosition = new Vector3(float.Parse(action.X),
 											   -float.Parse(action.Y),

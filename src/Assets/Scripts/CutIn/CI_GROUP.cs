@@ -56,6 +56,7 @@ public class CI_GROUP : MonoBehaviour, IChildGenericManager
 
 			case "END":
                 ListCount = Action_List.Count;
+				if (ListCount == 0) { parent_manager._Is_group_start = false; CallComplete(); }
                 playList();
 				break;
 
@@ -79,6 +80,7 @@ public class CI_GROUP : MonoBehaviour, IChildGenericManager
             else
             {
                 ShowLog(EnumLogKind.ERROR," category is error");
+                playListFinish();
             }
         }
 	}

@@ -29,6 +29,7 @@ public class CI_MOVE : MonoBehaviour, IChildGenericManager
 			else
 			{
 				ShowLog(EnumLogKind.ERROR, "gameobject is null");
+				CallComplete();
 			}
 		}
 		else

@@ -27,6 +27,7 @@ public class CI_SIZE : MonoBehaviour, IChildGenericManager
 			else
 			{
                 ShowLog(EnumLogKind.ERROR, "gameobject is null");
+				CallComplete();
 			}
 		}
 		else

@@ -102,6 +102,7 @@ public class Manager_Show_CG : MonoBehaviour
                 }
                 Align(count);
                 GameObject temp = transform.Find("Images").GetChild(count).gameObject;
+                temp.transform.GetChild(0).gameObject.GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 0);
 
                 changebutton(false);
                 UseTweenColor(temp.transform.GetChild(0).gameObject, new Color(1, 1, 1, 1), 0f, 0.5f, this, "tween_end");

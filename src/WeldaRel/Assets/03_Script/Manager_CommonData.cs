@@ -84,7 +84,7 @@ public class Manager_CommonData : MonoSingleton<Manager_CommonData>
 		SetOptionValue (_volume_bgm, _volume_se, _typing_speed, _isCanSkip, _delay_Auto);
 
         IgaworksUnityAOS.IgaworksUnityPluginAOS.InitPlugin();
-        InvokeRepeating("Change_min", 0, 60f);
+        InvokeRepeating("Change_min", 60f, 60f);
 
         IgaworksUnityAOS.IgaworksUnityPluginAOS.Common.setDeferredLinkListener();
         IgaworksUnityAOS.IgaworksUnityPluginAOS.OnReceiveDeferredLink = mOnReceiveDeferredLink;

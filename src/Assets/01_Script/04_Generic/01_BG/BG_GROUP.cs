@@ -68,6 +68,7 @@ public class BG_GROUP : MonoBehaviour, IChildGenericManager
             case "END":
                 {
                     ListCount = Action_List.Count;
+                    if (ListCount == 0) { parent_manager._Is_group_start = false; CallComplete(); }
 
                     playList();
                     break;
@@ -94,6 +95,7 @@ public class BG_GROUP : MonoBehaviour, IChildGenericManager
             else
             {
                 ShowLog(EnumLogKind.ERROR, " category is error");
+                playListFinish();
             }
         }
     }

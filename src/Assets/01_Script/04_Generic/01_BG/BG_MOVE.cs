@@ -22,6 +22,7 @@ public class BG_MOVE : MonoBehaviour, IChildGenericManager
             else
             {
                 ShowLog(EnumLogKind.ERROR, "gameobject is null");
+                CallComplete();
             }
         }
         else

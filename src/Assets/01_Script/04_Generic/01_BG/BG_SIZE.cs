@@ -22,6 +22,7 @@ public class BG_SIZE : MonoBehaviour, IChildGenericManager
             else
             {
                 ShowLog(EnumLogKind.ERROR, "gameobject is null");
+                CallComplete();
             }
         }
         else

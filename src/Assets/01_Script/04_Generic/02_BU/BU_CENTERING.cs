@@ -22,6 +22,7 @@ public class BU_CENTERING : MonoBehaviour, IChildGenericManager
             else
             {
                 ShowLog(EnumLogKind.ERROR, "gameobject is null");
+                CallComplete();
             }
         }
         else

@@ -25,6 +25,7 @@ public class BU_FADE : MonoBehaviour, IChildGenericManager
             else
             {
                 ShowLog(EnumLogKind.ERROR, " gameobject is null");
+                CallComplete();
             }
         }
         else

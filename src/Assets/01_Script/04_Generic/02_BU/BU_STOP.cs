@@ -20,6 +20,7 @@ public class BU_STOP : MonoBehaviour, IChildGenericManager
             if (temp_go != null)
             {
                 ChangeAlpha(temp_go, action);
+                EnterSlot(int.Parse(action.SLOT));
             }
             else
             {

@@ -222,7 +222,7 @@ public class Manager_SaveLoad : MonoBehaviour {
         string buff = MonoSingleton<Manager_Game>.instance._story_text;
         if(buff.Contains("/"))
             buff = buff.Remove(buff.IndexOf("/"));
-        string temp_time = System.DateTime.Now.ToString("yyyy/MM/dd") + "   " + System.DateTime.Now.ToString("hh:mm:ss");
+        string temp_time = System.DateTime.Now.ToString("yyyy/MM/dd") + "   " + System.DateTime.Now.ToString("HH:mm:ss");
 
         transform.Find("Slot").Find(name).Find("Field_Text").Find("Text_Title").gameObject.GetComponent<TextMesh>().text = buff;
         transform.Find("Slot").Find(name).Find("Field_Text").Find("Text_Time").gameObject.GetComponent<TextMesh>().text = temp_time;

@@ -39,6 +39,7 @@ public class UpdateTextAlpha : MonoBehaviour {
 	public void FadeStart()
 	{	
 		count_max = (int)(frame / refreshTime);
+		count_now = 0;
 		
 		if(IsContainColor())
 		{
@@ -153,7 +154,7 @@ public class UpdateTextAlpha : MonoBehaviour {
 		}
 		else
 		{
-			num = (int)(255f/count_max*(29-count_now));
+			num = (int)(255f/count_max*(count_max-count_now));
 		}
 		string	a = System.Convert.ToString( num ,16 );
 		if(a.Length == 1)

@@ -278,7 +278,7 @@ public class LIARSART_ANIM : MonoBehaviour {
         Debug.LogWarning (la_100_180.transform.localRotation.z);
         float angle = la_100_180.transform.localEulerAngles.z;
         if (angle > 180) angle = angle - 360;
-        if (angle == (-22.5f) * ml._liarsart_demoend._count) {
+        if (Mathf.Abs (angle - (-22.5f) * ml._liarsart_demoend._count) < 0.5f) {
             //			正解で同じ
             temp = 0;
         } else if (angle < (-22.5f) * ml._liarsart_demoend._count) {
@@ -328,7 +328,7 @@ public class LIARSART_ANIM : MonoBehaviour {
             la_100_170.transform.localRotation = la_100_180.transform.localRotation;
             End_ArrowAnim ();
             //		１回目のアニメーターとかぶったら
-        } else if ((int)temp3 == (int)temp2) {
+        } else if (Mathf.Abs (temp3 - temp2) < 0.5f) {
             la_100_170.transform.localRotation = la_100_180.transform.localRotation;
             End_ArrowAnim ();
             //		１回目のアニメーターが残り目の下にある場合
