@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Jobs 14 (choices: SI, SI_ID, YES_NO_DLG) and 15 (Liar's Art), with their rules.
+// Choices (SI, SI_ID, YES_NO_DLG) and Liar's Art, with their rules.
 public class ChoiceTests : GameTest
 {
 	const string SI = "Manager/SI/Parent_Button/", LA = "Manager/Liarsart/Parent_Button/";

@@ -5,7 +5,7 @@ using UnityEngine.StandIn;
 using Utage;
 using Xunit;
 
-// Job 2 (the text window), job 3 (auto and skip) and their rules.
+// The text window, auto and skip, and their rules.
 public class DialogTests : GameTest
 {
 	static Manager_Dialog Dialog { get { return Story.manager_dialog; } }

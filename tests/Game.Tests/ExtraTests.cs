@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Job 26 (the lobby's Extra: CG gallery, ending list, rumour files, after stories), job 13 (the DATABASE banner)
+// The lobby's Extra (CG gallery, ending list, rumour files, after stories), the DATABASE banner
 // and the in-game menu's Database entry.
 public class ExtraTests : GameTest
 {

@@ -4,7 +4,7 @@ using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 16, the deduction board: LOGIC_MODE and the menu's Logic, the player's taps, CHOOSE_KEYWORD, LOGIC_GET_KEY,
+// The deduction board: LOGIC_MODE and the menu's Logic, the player's taps, CHOOSE_KEYWORD, LOGIC_GET_KEY,
 // LOGIC_CTL, LOGIC_INFER, LOGIC_DRAW_MARK, ILCAMERA, ILZOOM.
 public class LogicTests : GameTest
 {

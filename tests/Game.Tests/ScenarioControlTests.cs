@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Job 17 (scenario controls, name entry, review popup), job 18 (story clear), CALL_DEMO and WAIT_DEMO_ALL.
+// Scenario controls (name entry, review popup), the story clear, CALL_DEMO and WAIT_DEMO_ALL.
 public class ScenarioControlTests : GameTest
 {
 	const string Menu = "Manager/UI/MainButton/Menu", Auto = "Manager/UI/MainButton/Auto";

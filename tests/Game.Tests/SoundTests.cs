@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Job 8 (music: BGM_START/VOL/STOP, the board's temporary BGM) and job 9 (SE_START, MSG_*, LOOPVOICE_*, button sounds).
+// Music (BGM_START/VOL/STOP, the board's temporary BGM) and sounds (SE_START, MSG_*, LOOPVOICE_*, button sounds).
 // Story 94001 at t seconds: 0 bgm00007 at once, 1 bgm00007 again, 2 bgm00008 over 2 s, 5 bgm00007 at once,
 // 6 BGM_VOL over 2 s, 9 BGM_VOL at once, 10 BGM_STOP. Story 94002: 0 SE se00010 (1.5 s), message se00014 in slot 0,
 // loop voice se00024 in slot 0 over 2 s; 1 MSG_VOL 0 at once, LOOPVOICE_VOL 0 over 2 s; 4 messages se00027 in

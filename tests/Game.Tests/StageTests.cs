@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Jobs 4 (backgrounds), 5 (characters), 6 (cut-ins), 7 (animations) and 10 (screen effects), stories 93001-93007.
+// Backgrounds, characters, cut-ins, animations and screen effects, stories 93001-93007.
 public class StageTests : GameTest
 {
 	static GameObject At(string path) { return GameObject.Find(path); }

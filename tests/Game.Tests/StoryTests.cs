@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// Job 1 (play a story), job 11 (flags and branches), WAIT and JUMP.
+// Playing a story, flags and branches, WAIT and JUMP.
 public class StoryTests : GameTest
 {
 	[Fact]
