@@ -10,8 +10,6 @@ public class IFPARAM : MonoBehaviour, IChildGenericManager
 
     public int if_count;
 
-    private static Dictionary<string, int> fw;
-
     public void OnPlay(Actions action)
     {
         string[] checkString = new string[] {

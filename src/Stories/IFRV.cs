@@ -10,8 +10,6 @@ public class IFRV : MonoBehaviour, IChildGenericManager
 
     public int if_count;
 
-    private static Dictionary<string, int> fx;
-
     public int choiceNum = -1;
 
     public void OnPlay(Actions action)

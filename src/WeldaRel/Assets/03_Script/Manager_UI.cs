@@ -5,8 +5,6 @@ public class Manager_UI : MonoSingleton <Manager_UI >  {
 	[SerializeField]
 	GameObject menu;
 
-	static Dictionary <string , int > ga;
-
 	public GameObject _menu {
 		get {
 			return menu;
