@@ -478,7 +478,7 @@ public class Manager_Logic : MonoBehaviour, IGenericManager
 	{
 		string path = "01_Prefabs/06_LOGIC/" + MonoSingleton<Manager_CommonData>.instance.Get_Language() + "/Title_Kind_" + kind;
 		GameObject temp = (GameObject)Resources.Load(path, typeof(GameObject));
-		temp = Instantiate(temp) as GameObject;
+		temp = Instantiate(temp);
 		temp.transform.SetParent(Parent_sprite_back.transform, false);
 		Parent_sprite_back.transform.Find("Background_now(Clone)").Find("Kind_BG").gameObject.SetActive(true);
 	}

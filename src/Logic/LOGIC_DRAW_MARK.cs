@@ -26,7 +26,7 @@ public class LOGIC_DRAW_MARK : MonoBehaviour, IChildGenericManager
 				string _type = action.TYPE;
 
 				GameObject _temp_sprite = Resources.Load("01_Prefabs/06_LOGIC/" + _type, typeof(GameObject)) as GameObject;
-				_temp_sprite = GameObject.Instantiate(_temp_sprite, parent_manager._Parent_sprite_back.transform) as GameObject;
+				_temp_sprite = GameObject.Instantiate(_temp_sprite, parent_manager._Parent_sprite_back.transform);
 
 				_temp_sprite.transform.localPosition = new Vector3(480f, -272f, 600f);
 				MonoSingleton<Manager_Game>.instance.UseTweenAlpha_Tk2d(_temp_sprite, 1, 0, 0.25f);

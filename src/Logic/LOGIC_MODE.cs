@@ -201,7 +201,7 @@ public class LOGIC_MODE : MonoBehaviour, IChildGenericManager
 		string lang = MonoSingleton<Manager_CommonData>.instance.Get_Language();
 		GameObject _temp_sprite = Resources.Load("01_Prefabs/06_LOGIC/" + lang + path, typeof(GameObject)) as GameObject;
 
-		_temp_sprite = GameObject.Instantiate(_temp_sprite, parent) as GameObject;
+		_temp_sprite = GameObject.Instantiate(_temp_sprite, parent);
 
 		Debug.Log(_temp_sprite.name);
 		return _temp_sprite;

@@ -140,7 +140,7 @@ public class Manager_Story : MonoSingleton<Manager_Story> {
 				MonoSingleton<Manager_LoadScene>.instance._isLoadGame = false;
 				//ローディングカバー(真っ暗の奴)を消す
 				Destroy (MonoSingleton<Manager_Game>.instance._loading_Cover);
-				AudioListener.volume = (float)(1.0f);
+				AudioListener.volume = 1.0f;
 				manager_if._param.param_point = MonoSingleton<Manager_LoadScene>.instance._data._Parem;
 			}
 		}

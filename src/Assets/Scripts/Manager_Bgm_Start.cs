@@ -52,7 +52,7 @@ public class BGM_START : MonoBehaviour, IChildGenericManager{
 
         string src = "01_Prefabs/11_SOUND/01_BGM/" + no;
         temp_go = Resources.Load(src, typeof(GameObject)) as GameObject;
-        temp_go = GameObject.Instantiate(temp_go) as GameObject;
+        temp_go = GameObject.Instantiate(temp_go);
         temp_go.name = no;
         temp_go.transform.SetParent(transform, false);
 
@@ -67,7 +67,7 @@ public class BGM_START : MonoBehaviour, IChildGenericManager{
 
         string src = "01_Prefabs/11_SOUND/01_BGM/" + no;
         temp_go = Resources.Load(src, typeof(GameObject)) as GameObject;
-        temp_go = GameObject.Instantiate(temp_go) as GameObject;
+        temp_go = GameObject.Instantiate(temp_go);
         temp_go.name = no;
 
         Manager_Game manager_game = MonoSingleton<Manager_Game>.instance;

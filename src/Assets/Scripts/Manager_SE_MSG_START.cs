@@ -30,7 +30,7 @@ public class MSG_START : MonoBehaviour, IChildGenericManager{
         GameObject temp_go = null;
         string src = "01_Prefabs/11_SOUND/02_SE/" + no;
         temp_go = Resources.Load(src, typeof(GameObject)) as GameObject;
-        temp_go = GameObject.Instantiate(temp_go) as GameObject;
+        temp_go = GameObject.Instantiate(temp_go);
         temp_go.name = no;
         temp_go.transform.SetParent(transform, false);
         return temp_go;

@@ -19,7 +19,7 @@ public class EMBED_EDIT : MonoBehaviour , IChildGenericManager{
 
 		string EnterName_Path = "01_Prefabs/10_Extra/"+Manager_CommonData.instance.Get_Language()+"/00_Common/Enter_Name";
 		GameObject EditEnterName = Resources.Load (EnterName_Path, typeof(GameObject))as GameObject;
-		EditEnterName = (GameObject)Instantiate (EditEnterName , transform);
+		EditEnterName = Instantiate (EditEnterName , transform);
 
 	}
 

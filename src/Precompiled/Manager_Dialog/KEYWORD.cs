@@ -50,7 +50,7 @@ public class KEYWORD : MonoBehaviour , IChildGenericManager{
 		tm.text = parent_manager.Get_text_field(parent_manager._Line).GetComponent<UguiNovelText>().text;
 		tm.text = tm.text.Replace("<color=#00ff00>", string.Empty).Replace("</color>", string.Empty);
 
-		float size = (((Component)tm).GetComponent<Renderer> ().bounds.size.x - temp_size)*0.5f + temp_size + 80f;
+		float size = (tm.GetComponent<Renderer> ().bounds.size.x - temp_size)*0.5f + temp_size + 80f;
 
 
 		float y_value = now_field.transform.localPosition.y;

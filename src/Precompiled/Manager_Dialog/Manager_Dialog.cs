@@ -282,7 +282,7 @@ public class Manager_Dialog : MonoBehaviour , IGenericManager {
 
 	//Dialog 생성
 	private GameObject CreateDialog(){
-		GameObject temp_text = (GameObject)Instantiate(_default_dialog);
+		GameObject temp_text = Instantiate(_default_dialog);
 		Vector3 add_pos = Vector3.zero;
 		if (Get_Text_Count () == 0) {
 			add_pos = new Vector3 (350f, 272f - 13f * _Line - 24 * (_Line - 1), temp_text.transform.localPosition.z);

@@ -38,7 +38,7 @@ public class SPEAKER : MonoBehaviour , IChildGenericManager {
 
 
 	public void Speaker_Create(string text){
-		GameObject speaker_txt_data = (GameObject)Instantiate (defalut_speaker_text , speaker_text_parent.transform);
+		GameObject speaker_txt_data = Instantiate (defalut_speaker_text , speaker_text_parent.transform);
 		speaker_txt_data.GetComponent<Utage.UguiNovelText> ().text = text;
 		current_text = speaker_txt_data;
 

@@ -95,7 +95,7 @@ public class ANIMATION_START : MonoBehaviour, IChildGenericManager
     { 
         GameObject temp_go = Resources.Load(GetPath(no, seqno), typeof(GameObject)) as GameObject;
 
-		temp_go = Instantiate(temp_go) as GameObject;
+		temp_go = Instantiate(temp_go);
 
 		temp_go.transform.SetParent(this.gameObject.transform, false);
 
@@ -110,7 +110,7 @@ public class ANIMATION_START : MonoBehaviour, IChildGenericManager
 	{
 		GameObject temp_go = Resources.Load(GetPath(no, seqno), typeof(GameObject)) as GameObject;
 
-		temp_go = Instantiate(temp_go) as GameObject;
+		temp_go = Instantiate(temp_go);
 
 		temp_go.transform.SetParent(this.gameObject.transform, false);
         temp_go.transform.localPosition = GetPosition(X, Y, Z);

@@ -45,7 +45,7 @@ public class CI_START : MonoBehaviour, IChildGenericManager
 			+ no;
 
 		temp_go = Resources.Load(path, typeof(GameObject)) as GameObject;
-		temp_go = Instantiate(temp_go, position, Quaternion.Euler(Vector3.zero), this.transform) as GameObject;
+		temp_go = Instantiate(temp_go, position, Quaternion.Euler(Vector3.zero), this.transform);
 		temp_go.name = no;
 
 		return temp_go;

@@ -356,7 +356,7 @@ public class Manager_Game : MonoSingleton<Manager_Game>
 
 			path = "01_Prefabs/08_SaveLoad/00_Common/Cover";
 			obj = Resources.Load(path, typeof(GameObject)) as GameObject;
-			obj = Instantiate(obj) as GameObject;
+			obj = Instantiate(obj);
 			_loading_Cover = obj;
 
 
@@ -939,19 +939,19 @@ public class Manager_Game : MonoSingleton<Manager_Game>
 		switch (value)
 		{
 			case "CENTER":
-				temp = new Vector3(0f, 0f, (float)z);
+				temp = new Vector3(0f, 0f, z);
 				break;
 
 			case "LEFT":
-				temp = new Vector3(-240f, 0f, (float)z);
+				temp = new Vector3(-240f, 0f, z);
 				break;
 
 			case "RIGHT":
-				temp = new Vector3(240f, 0f, (float)z);
+				temp = new Vector3(240f, 0f, z);
 				break;
 
 			default:
-				temp = new Vector3((int.Parse(value) * 2f), 0, (float)z);
+				temp = new Vector3((int.Parse(value) * 2f), 0, z);
 				break;
 		}
 		return temp;

@@ -19,7 +19,7 @@ public class LIARSART_NEXT : MonoBehaviour , IChildGenericManager {
     string TAG = "LIARSART_NEXT";
 
     public void OnPlay (Actions action) {
-        Liarsart_Next=Instantiate(default_next,parent)as GameObject;
+        Liarsart_Next=Instantiate(default_next,parent);
         Liarsart_Next.transform.localPosition=new Vector3(0f,0f,205f);
         MonoSingleton<Manager_CommonData>.instance.PlsyButtonSE("se00027");
 

@@ -46,7 +46,7 @@ public class NOVELCLEAR : MonoBehaviour,IChildGenericManager{
 			MonoSingleton<Manager_Game>.instance.UseTweenColor(MonoSingleton<Manager_Story>.instance.manager_commend._scr_fade._fadeImage,new Color(0,0,0,1),0f,0.5f,this,"NovelClear_Start");
 			string temp_path = "01_Prefabs/07_NOVELCLEAR/"+MonoSingleton<Manager_CommonData>.instance.Get_Language()+"/"+MonoSingleton<Manager_ControllStroy>.instance.Get_Kind()+"/Result";
 			GameObject temp_o = Resources.Load(temp_path,typeof(GameObject)) as GameObject;
-			GameObject temp_Clear = Instantiate(temp_o,parent_novelclear.transform) as GameObject;
+			GameObject temp_Clear = Instantiate(temp_o,parent_novelclear.transform);
 
 			string temp_string = action.NO;
 
