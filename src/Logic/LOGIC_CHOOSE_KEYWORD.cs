@@ -43,7 +43,6 @@ public class LOGIC_CHOOSE_KEYWORD : MonoBehaviour, IChildGenericManager
 	}
 
 	public bool IsContain(Actions _actions, string[] _string){
-		bool result = true;
-		return result;
+		return true;
 	}
 }

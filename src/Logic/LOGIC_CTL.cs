@@ -40,7 +40,6 @@ public class LOGIC_CTL : MonoBehaviour, IChildGenericManager
 	}
 
 	public bool IsContain(Actions _actions, string[] _string){
-		bool result = true;
-		return result;
+		return true;
 	}
 }

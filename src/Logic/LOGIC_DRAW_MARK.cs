@@ -50,7 +50,6 @@ public class LOGIC_DRAW_MARK : MonoBehaviour, IChildGenericManager
 	}
 
 	public bool IsContain(Actions _actions, string[] _string){
-		bool result = true;
-		return result;
+		return true;
 	}
 }

@@ -30,7 +30,6 @@ public class LOGIC_GET_KEY : MonoBehaviour, IChildGenericManager
 	}
 
 	public bool IsContain(Actions _actions, string[] _string){
-		bool result = true;
-		return result;
+		return true;
 	}
 }

@@ -44,8 +44,6 @@ public class LOGIC_ILCAMERA : MonoBehaviour, IChildGenericManager
 	}
 
 	public bool IsContain(Actions _actions, string[] _string){
-		bool result = true;
-		
-		return result;
+		return true;
 	}
 }

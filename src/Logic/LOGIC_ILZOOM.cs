@@ -46,8 +46,6 @@ public class LOGIC_ILZOOM : MonoBehaviour, IChildGenericManager
 	}
 
 	public bool IsContain(Actions _actions, string[] _string){
-		bool result = true;
-		
-		return result;
+		return true;
 	}
 }

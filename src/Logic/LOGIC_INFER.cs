@@ -63,7 +63,6 @@ public class LOGIC_INFER : MonoBehaviour, IChildGenericManager
 	}
 
 	public bool IsContain(Actions _actions, string[] _string){
-		bool result = true;
-		return result;
+		return true;
 	}
 }

@@ -104,9 +104,7 @@ public class Story : MonoBehaviour
 	//ドキュメントを読み込み
 	public bool Load(IActionElementFile file){
 
-		bool ret = file.Load();
-
-		return ret;
+		return file.Load();
 	}
 
 	//リストの最後のStoryかどうか

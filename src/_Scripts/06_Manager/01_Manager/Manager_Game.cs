@@ -926,9 +926,7 @@ public class Manager_Game : MonoSingleton<Manager_Game>
 	public Vector3 convertToVector3(GameObject sprite, string w, string h)
 	{
 		Vector3 boundsData = sprite.GetComponent<tk2dSprite>().GetCurrentSpriteDef().boundsData[1];
-		Vector3 temp = new Vector3(float.Parse(w) / boundsData.x, float.Parse(h) / boundsData.y, 1.0f);
-
-		return temp;
+		return new Vector3(float.Parse(w) / boundsData.x, float.Parse(h) / boundsData.y, 1.0f);
 		
 	}
 

@@ -44,8 +44,6 @@ public class OPTWND : MonoBehaviour,IChildGenericManager{
 
 	public bool IsContain(Actions _actions , string[] _string)
 	{
-		bool temp_bool = true;
-
-		return temp_bool;
+		return true;
 	}
 }

@@ -43,8 +43,6 @@ public class PAD_CTL : MonoBehaviour,IChildGenericManager{
 
 	public bool IsContain(Actions _actions , string[] _string)
 	{
-		bool temp_bool = true;
-
-		return temp_bool;
+		return true;
 	}
 }

@@ -63,8 +63,6 @@ public class PHRASE_FADE : MonoBehaviour,IChildGenericManager{
 
 	public bool IsContain(Actions _actions , string[] _string)
 	{
-		bool temp_bool = true;
-
-		return temp_bool;
+		return true;
 	}
 }

@@ -40,8 +40,6 @@ public class PHRASE_SET : MonoBehaviour,IChildGenericManager{
 
 	public bool IsContain(Actions _actions , string[] _string)
 	{
-		bool temp_bool = true;
-
-		return temp_bool;
+		return true;
 	}
 }

@@ -439,8 +439,6 @@ public class NOVELCLEAR : MonoBehaviour,IChildGenericManager{
 
 	public bool IsContain(Actions _actions , string[] _string)
 	{
-		bool temp_bool = true;
-
-		return temp_bool;
+		return true;
 	}
 }

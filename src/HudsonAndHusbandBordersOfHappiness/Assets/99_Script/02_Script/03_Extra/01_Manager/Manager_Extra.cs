@@ -106,7 +106,7 @@ public class Manager_Extra : MonoBehaviour
              + "/" + "Manager_CG";
 
         GameObject temp_go = Resources.Load(_url, typeof(GameObject)) as GameObject;
-        GameObject tempGo = Instantiate(temp_go);
+        Instantiate(temp_go);
     }
 
     void InvokeFoaf()
@@ -116,7 +116,7 @@ public class Manager_Extra : MonoBehaviour
                                                         + "/" + "Manager_FOAF";
 
         GameObject temp_go = Resources.Load(_url, typeof(GameObject)) as GameObject;
-        GameObject tempGo = Instantiate(temp_go);
+        Instantiate(temp_go);
     }
 
     void InvokeEnding()
@@ -126,7 +126,7 @@ public class Manager_Extra : MonoBehaviour
                                                         + "/" + "Manager_Ending";
 
         GameObject temp_go = Resources.Load(_url, typeof(GameObject)) as GameObject;
-        GameObject tempGo = Instantiate(temp_go);
+        Instantiate(temp_go);
     }
 
     void InvokeAfter()
@@ -136,6 +136,6 @@ public class Manager_Extra : MonoBehaviour
                                                         + "/" + "Manager_Later";
 
         GameObject temp_go = Resources.Load(_url, typeof(GameObject)) as GameObject;
-        GameObject tempGo = Instantiate(temp_go);
+        Instantiate(temp_go);
     }
 }
