@@ -285,23 +285,23 @@ public class Manager_Logic : MonoBehaviour, IGenericManager
 	{
 		Manager_DataBase _db = MonoSingleton<Manager_DataBase>.instance;
 		Slot_id temp = _db.get_slot_id(MonoSingleton<Manager_Game>.instance._story_kind, click_slot.name);
-		List<Slot_info> count = new List<Slot_info>();
+		List<Slot_info> slot_infos = new List<Slot_info>();
 		for (int i = 0; i < temp._slot_info.Count; i++)
 		{
 			if (temp._slot_info[i]._flag == "0")
 			{
-				count.Add(temp._slot_info[i]);
+				slot_infos.Add(temp._slot_info[i]);
 			}
 			else
 			{
 				if (MonoSingleton<Manager_Flag>.instance.GetDictionaryValue(MonoSingleton<Manager_Flag>.instance._Dictionary_Flag_Play, temp._slot_info[i]._flag) == "true")
 				{
-					count.Add(temp._slot_info[i]);
+					slot_infos.Add(temp._slot_info[i]);
 				}
 			}
 		}
 
-		int count_ = count.Count;
+		int count_ = slot_infos.Count;
 		Slot.transform.Find("Info").Find("Text").gameObject.GetComponent<UnityEngine.UI.Text>().text = "";
 		if (count_ < 6)
 		{
@@ -343,12 +343,12 @@ public class Manager_Logic : MonoBehaviour, IGenericManager
 
 		for (int i = 0; i < count_; i++)
 		{
-			GameObject temp_go = Instantiate(scroll_text, Content1.transform) as GameObject;
-			string temp_str2 = string.Empty;
-			string temp_str = string.Empty;
-			temp_str2 = count[i]._text_slot._text_eng;
-			temp_str = count[i]._text_comment._text_eng;
-			temp_go.transform.GetChild(0).gameObject.GetComponent<UnityEngine.UI.Text>().text = temp_str2;
+			GameObject temp_go = Instantiate(scroll_text, Content1.transform);
+			string slot_text = string.Empty;
+			string comment_text = string.Empty;
+			slot_text = slot_infos[i]._text_slot._text_eng;
+			comment_text = slot_infos[i]._text_comment._text_eng;
+			temp_go.transform.GetChild(0).gameObject.GetComponent<UnityEngine.UI.Text>().text = slot_text;
 			temp_go.name = i.ToString();
 			UnityEngine.UI.Button btn = temp_go.GetComponent<UnityEngine.UI.Button>();
 			btn.interactable = true;
@@ -360,23 +360,23 @@ public class Manager_Logic : MonoBehaviour, IGenericManager
 			cb.disabledColor = Color.white;
 
 			btn.colors = cb;
-			string temp_name = count[int.Parse(temp_go.name)]._flag;
-			btn.onClick.AddListener(() => Onclick_Scroll(temp_str, temp_str2, click_slot, temp_go, temp_name));
+			string temp_name = slot_infos[int.Parse(temp_go.name)]._flag;
+			btn.onClick.AddListener(() => Onclick_Scroll(comment_text, slot_text, click_slot, temp_go, temp_name));
 
-			if (temp_str2 == click_slot.transform.GetChild(0).gameObject.GetComponent<TextMesh>().text)
+			if (slot_text == click_slot.transform.GetChild(0).gameObject.GetComponent<TextMesh>().text)
 			{
-				Slot.transform.Find("Info").Find("Text").gameObject.GetComponent<UnityEngine.UI.Text>().text = temp_str;
+				Slot.transform.Find("Info").Find("Text").gameObject.GetComponent<UnityEngine.UI.Text>().text = comment_text;
 				temp_go.GetComponent<UnityEngine.UI.Image>().color = new Color(68f / 255f, 65f / 255f, 120f / 255f, 1);
 			}
 		}
 		Content1.GetComponent<UIGrid>().enabled = true;
 	}
 
-	public void Onclick_Scroll(string str, string str2, GameObject click_slot, GameObject click_scroll, string flagName)
+	public void Onclick_Scroll(string comment_text, string slot_text, GameObject click_slot, GameObject click_scroll, string flagName)
 	{
-		Slot.transform.Find("Info").Find("Text").gameObject.GetComponent<UnityEngine.UI.Text>().text = str;
-		click_slot.transform.GetChild(0).gameObject.GetComponent<TextMesh>().text = str2;
-		if (str2 == string.Empty)
+		Slot.transform.Find("Info").Find("Text").gameObject.GetComponent<UnityEngine.UI.Text>().text = comment_text;
+		click_slot.transform.GetChild(0).gameObject.GetComponent<TextMesh>().text = slot_text;
+		if (slot_text == string.Empty)
 			click_slot.GetComponent<tk2dSlicedSprite>().dimensions = new Vector2(100, 40);
 		else
 		{

@@ -14,13 +14,13 @@ public class LOGIC_ILCAMERA : MonoBehaviour, IChildGenericManager
 		if ( IsContain(action, checkString) ){
 
 			float _dur = float.Parse(action.FRAME);
-			Vector3 _com = new Vector3(int.Parse(action.X), int.Parse(action.Y), 0);
+			Vector3 _pos = new Vector3(int.Parse(action.X), int.Parse(action.Y), 0);
 			
 			if(_dur != 0)
 			{
-				MonoSingleton<Manager_Game>.instance.UseTweenPositon(parent_manager._Content, _com, 0 , _dur, this, "Tween_Position_End");
+				MonoSingleton<Manager_Game>.instance.UseTweenPositon(parent_manager._Content, _pos, 0 , _dur, this, "Tween_Position_End");
 			}else{
-				parent_manager._Content.transform.localPosition = _com;
+				parent_manager._Content.transform.localPosition = _pos;
 				CallComplete();
 			}
 		}else{	ShowLog(EnumLogKind.ERROR, "Action not contain checkString"); 	}

@@ -212,10 +212,10 @@ public class LOGIC_MODE : MonoBehaviour, IChildGenericManager
 		GameObject _temp_content = parent_manager._Content;
 		Vector2 size = parent_manager.Get_ContentSize(int.Parse(kind));
 		_temp_content.GetComponent<RectTransform>().sizeDelta = size;
-		GameObject _temp_prestories = this.CreatePrefab("/" + kind, _temp_content.transform);
+		GameObject _temp_logic = this.CreatePrefab("/" + kind, _temp_content.transform);
 		Debug.Log(kind);
-		_temp_prestories.transform.localPosition = new Vector3(size.x/-3f ,size.y/3f, 0);
-		return _temp_prestories;
+		_temp_logic.transform.localPosition = new Vector3(size.x/-3f ,size.y/3f, 0);
+		return _temp_logic;
 	}
 //------------------------------
 

@@ -90,43 +90,43 @@ public class Anim_Manager : MonoBehaviour
     //slot:no:frame:name
     public void Animation_Frame(string info)
     {
-        char[] array = { ':' };
-        string[] splits = info.Split(array);
+        char[] separator = { ':' };
+        string[] splits = info.Split(separator);
         int split_count = splits.Length;
-        array[0] = '/';
+        separator[0] = '/';
         tk2dSprite sprite_temp = null;
         MeshRenderer renderer = null;
         for (int i = 0; i < split_count; i++)
         {
-            string[] splits2 = splits[i].Split(array);
+            string[] fields = splits[i].Split(separator);
 
-            sprite_temp = sprite[int.Parse(splits2[1]) - 1];
+            sprite_temp = sprite[int.Parse(fields[1]) - 1];
             renderer = sprite_temp.gameObject.GetComponent<MeshRenderer>();
 
-            if (splits2[3] != string.Empty && splits2[4] != string.Empty)
+            if (fields[3] != string.Empty && fields[4] != string.Empty)
             {
                 Debug.LogError("spritename & callsequence is not empty");
             }
-            else if (splits2[3] == string.Empty && splits2[4] == string.Empty)
+            else if (fields[3] == string.Empty && fields[4] == string.Empty)
             {
                 //비워져있는 칸
                 renderer.enabled = false;
             }
-            else if (splits2[3] != string.Empty)
+            else if (fields[3] != string.Empty)
             {
                 //그림 출력칸
                 Sequence_Destroy(sprite_temp.gameObject);
                 //no, slot, frame, _name
-                string sprite_name = splits2[3] + "_" + splits2[2] + "_" + splits2[1] + "_" + splits2[0];
+                string sprite_name = fields[3] + "_" + fields[2] + "_" + fields[1] + "_" + fields[0];
                 sprite_temp.SetSprite(sprite_name);
                 renderer.enabled = true;
             }
-            else if (splits2[4] != string.Empty)
+            else if (fields[4] != string.Empty)
             {
                 //혼합 sequence 호출칸
                 Sequence_Destroy(sprite_temp.gameObject);
 
-                Sequence_Create(sprite_temp.gameObject, splits2[4], splits2[5]);
+                Sequence_Create(sprite_temp.gameObject, fields[4], fields[5]);
                 renderer.enabled = false;
             }
         }

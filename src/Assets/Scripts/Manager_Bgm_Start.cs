@@ -127,29 +127,29 @@ public class BGM_START : MonoBehaviour, IChildGenericManager{
     }
 
     //새 bgm을 play하고 이전 bgm은 volume을 줄여 제거
-    private void ChangeVolume(GameObject temp_go0, GameObject temp_go1 ,string frame, string vol)
+    private void ChangeVolume(GameObject new_bgm, GameObject old_bgm ,string frame, string vol)
     {
 
         Manager_Game manager_game = MonoSingleton<Manager_Game>.instance;
         float _Volume = manager_game.convertToVolumeBGM(vol);
-        float _Volume2 = 0f;
+        float _Volume_old = 0f;
         float duration = float.Parse(frame);
         
         if (duration == 0)
         {
-            temp_go0.GetComponent<AudioSource>().volume = _Volume;
-            Destroy(temp_go1);
+            new_bgm.GetComponent<AudioSource>().volume = _Volume;
+            Destroy(old_bgm);
             CallComplete();
         }
         else
         {
-            manager_game.UseTweenVolume(temp_go0, _Volume, 0, duration, this, "End_TweenVolume");
-            manager_game.UseTweenVolume(temp_go1, _Volume2, 0, duration, this, "End_TweenVolume_forDestroy");
+            manager_game.UseTweenVolume(new_bgm, _Volume, 0, duration, this, "End_TweenVolume");
+            manager_game.UseTweenVolume(old_bgm, _Volume_old, 0, duration, this, "End_TweenVolume_forDestroy");
             CallComplete();
         }
-        if (!temp_go0.GetComponent<AudioSource>().isPlaying)
+        if (!new_bgm.GetComponent<AudioSource>().isPlaying)
         {
-            temp_go0.GetComponent<AudioSource>().Play();
+            new_bgm.GetComponent<AudioSource>().Play();
         }
         
     }

@@ -277,16 +277,16 @@ public class Manager_SI : MonoBehaviour , IGenericManager
 
         mg._courage_point -= 1;
 
-        GameObject courage_meter = Manager_Story.instance.manager_animation._animation_start.
+        GameObject new_courage_meter = Manager_Story.instance.manager_animation._animation_start.
                 CreateAnim("060" , "2" + mg._courage_point + "0");
         
-        courage_meter.transform.SetParent(Parent_Sprite.transform , false);
+        new_courage_meter.transform.SetParent(Parent_Sprite.transform , false);
 
         Vector3 pos = _courage_meter.transform.localPosition;
-        courage_meter.transform.localPosition = new Vector3(pos.x, pos.y, pos.z - 2);
-        courage_meter.GetComponent<Anim_Manager>().UseTweenColor(new Color(1,1,1,1));
+        new_courage_meter.transform.localPosition = new Vector3(pos.x, pos.y, pos.z - 2);
+        new_courage_meter.GetComponent<Anim_Manager>().UseTweenColor(new Color(1,1,1,1));
         Destroy(_courage_meter.gameObject);
-        _courage_meter = courage_meter;
+        _courage_meter = new_courage_meter;
     }
 
     void Create_SelectAnim(int index , bool courage)

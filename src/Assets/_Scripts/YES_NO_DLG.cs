@@ -24,14 +24,14 @@ public class YES_NO_DLG : MonoBehaviour , IChildGenericManager
 
     void Off_Button()
     {
-        GameObject MainMenu_task_go = Manager_Story.instance.manager_logic._Content.transform.GetChild(0).gameObject;
+        GameObject logic_go = Manager_Story.instance.manager_logic._Content.transform.GetChild(0).gameObject;
         for (int i = 0; i < 3; i++) {
-            for (int j = 0; j < MainMenu_task_go.transform.GetChild(i).childCount; j++) {
-                if(MainMenu_task_go.transform.GetChild(i).GetChild(j).gameObject.GetComponent<tk2dButton>()){
-                    MainMenu_task_go.transform.GetChild(i).GetChild(j).gameObject.GetComponent<tk2dButton>().enabled = false;
+            for (int j = 0; j < logic_go.transform.GetChild(i).childCount; j++) {
+                if(logic_go.transform.GetChild(i).GetChild(j).gameObject.GetComponent<tk2dButton>()){
+                    logic_go.transform.GetChild(i).GetChild(j).gameObject.GetComponent<tk2dButton>().enabled = false;
                 }
-                if(MainMenu_task_go.transform.GetChild(i).GetChild(j).gameObject.GetComponent<BoxCollider>()){
-                    MainMenu_task_go.transform.GetChild(i).GetChild(j).gameObject.GetComponent<BoxCollider>().enabled = false;
+                if(logic_go.transform.GetChild(i).GetChild(j).gameObject.GetComponent<BoxCollider>()){
+                    logic_go.transform.GetChild(i).GetChild(j).gameObject.GetComponent<BoxCollider>().enabled = false;
                 }
             }
         }

@@ -105,8 +105,8 @@ public class REVIEW_POPUP : MonoBehaviour,IChildGenericManager{
 
 	public void ShowPopup()
 	{
-		string temp_bool = PlayerPrefs.GetString ("PopupYes");
-		if(temp_bool != "true")
+		string popup_yes = PlayerPrefs.GetString ("PopupYes");
+		if(popup_yes != "true")
 		{
 			MonoSingleton<Manager_Game>.instance.Change_Game_Type(Enum_Game_Type.NONE);
 			YesNo_parent.SetActive(true);

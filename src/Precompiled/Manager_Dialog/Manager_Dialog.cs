@@ -383,20 +383,20 @@ public class Manager_Dialog : MonoBehaviour , IGenericManager {
 		char[] tokens ={'<','>'};
 		string[] only_text = text.Split (tokens);
 
-		string yeah = string.Empty;
+		string plain_text = string.Empty;
 		int temp_count = 0;
 
 		for (int i = 0; i < only_text.Length; i++) {
 
 			if (i % 2 == 0) {
-				yeah += only_text [i];
+				plain_text += only_text [i];
 			} else {
 				if (only_text [i].Contains("dash=")) {
 					temp_count ++;
 				}
 			}
 		}
-		return yeah.Length + temp_count ;
+		return plain_text.Length + temp_count ;
 	}
 
 	void DestroyDialog(){

@@ -113,11 +113,11 @@ public class PAGE : MonoBehaviour , IChildGenericManager{
 
 		string[] returnValue = new string[3];
 
-		for (int i2 = 0; i2 < 3; i2++) {
-			if (i2 < temp_log_dialog_childCount) {
-				returnValue [i2] = parent_manager._dialog_parent.transform.GetChild (i2).gameObject.GetComponent<UguiNovelText> ().text;
+		for (int i = 0; i < 3; i++) {
+			if (i < temp_log_dialog_childCount) {
+				returnValue [i] = parent_manager._dialog_parent.transform.GetChild (i).gameObject.GetComponent<UguiNovelText> ().text;
 			} else {
-				returnValue [i2] = string.Empty;
+				returnValue [i] = string.Empty;
 			}
 		}
 		return returnValue;

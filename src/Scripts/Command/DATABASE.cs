@@ -20,8 +20,8 @@ public class DATABASE : MonoBehaviour,IChildGenericManager {
 //------------------------------------------------------------------------
 	public void OnPlay(Actions action){
 
-		string[] a = {"no"};
-		if (IsContain (action, a)) {
+		string[] checkString = {"no"};
+		if (IsContain (action, checkString)) {
 			Manager_Flag flag_m = MonoSingleton<Manager_Flag>.instance;
 			Manager_DataBase data_m = MonoSingleton<Manager_DataBase>.instance;
 

@@ -10,8 +10,8 @@ public class EXTEND : MonoBehaviour,IChildGenericManager {
 	//------------------------------------------------------------------------
 	public void OnPlay(Actions action){
 		
-		string[] a = {"param1"};
-		if (IsContain (action, a)) {
+		string[] checkString = {"param1"};
+		if (IsContain (action, checkString)) {
 
 				switch(action.PARAM1){
 				case "16" : Param16(action.PARAM2, action.PARAM3, action.PARAM4); break;

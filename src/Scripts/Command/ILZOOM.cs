@@ -9,8 +9,8 @@ public class ILZOOM : MonoBehaviour,IChildGenericManager {
 	//------------------------------------------------------------------------
 	public void OnPlay(Actions action){
 		
-		string[] a = {"zoom","frame"};
-		if (IsContain (action, a)) {
+		string[] checkString = {"zoom","frame"};
+		if (IsContain (action, checkString)) {
 
 		} else {
 			ShowLog(EnumLogKind.ERROR, "Action not contain checkString");

@@ -15,9 +15,9 @@ public class SCR_FADE : MonoBehaviour,IChildGenericManager {
 	//------------------------------------------------------------------------
 	public void OnPlay(Actions action){
 
-		string[] a = {"frame"};
+		string[] checkString = {"frame"};
 
-		if (IsContain (action, a)) {
+		if (IsContain (action, checkString)) {
 
 			Manager_Game temp_m =  MonoSingleton<Manager_Game>.instance ;
 

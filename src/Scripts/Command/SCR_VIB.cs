@@ -19,9 +19,9 @@ public class SCR_VIB : MonoBehaviour, IChildGenericManager {
 	//------------------------------------------------------------------------
 	public void OnPlay(Actions action){
 		
-		string[] a = {"frame","type","level","target"};
+		string[] checkString = {"frame","type","level","target"};
 		
-		if (IsContain (action, a)) {
+		if (IsContain (action, checkString)) {
 			Vibration(float.Parse(action.FRAME), int.Parse(action.TYPE), int.Parse(action.LEVEL));
 			
 		} else {

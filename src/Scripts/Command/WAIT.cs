@@ -10,8 +10,8 @@ public class WAIT : MonoBehaviour,IChildGenericManager {
 	//------------------------------------------------------------------------
 	public void OnPlay(Actions action){
 		
-		string[] a = {"frame"};
-		if (IsContain (action, a)) {
+		string[] checkString = {"frame"};
+		if (IsContain (action, checkString)) {
 			Invoke("CallComplete", float.Parse(action.FRAME));
 		} else {
 			ShowLog(EnumLogKind.ERROR, "Action not contain checkString");

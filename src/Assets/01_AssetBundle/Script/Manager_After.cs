@@ -15,14 +15,14 @@ public class Manager_After : MonoBehaviour {
 			Make_Button_sprite (button_parent.transform.GetChild (i).gameObject);
 		}
 
-		GameObject temp_go_1 = transform.Find ("Button_bot").gameObject;
-		for (int i = 0; i < temp_go_1.transform.childCount; i++) {
-			Make_Button_sprite (temp_go_1.transform.GetChild (i).gameObject);
+		GameObject temp_bot = transform.Find ("Button_bot").gameObject;
+		for (int i = 0; i < temp_bot.transform.childCount; i++) {
+			Make_Button_sprite (temp_bot.transform.GetChild (i).gameObject);
 		}
 
-		GameObject temp_go_2 = transform.Find ("Button_Arrow").gameObject;
-		for (int i = 0; i < temp_go_2.transform.childCount; i++) {
-			Make_Button_sprite (temp_go_2.transform.GetChild (i).gameObject);
+		GameObject temp_arrow = transform.Find ("Button_Arrow").gameObject;
+		for (int i = 0; i < temp_arrow.transform.childCount; i++) {
+			Make_Button_sprite (temp_arrow.transform.GetChild (i).gameObject);
 		}
 
 		isUnlocked ();

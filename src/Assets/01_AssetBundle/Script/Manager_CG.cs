@@ -34,9 +34,9 @@ public class Manager_CG : MonoBehaviour {
 			}
 		}
 			
-		GameObject temp_go_1 = transform.Find ("Button_bot").gameObject;
-		for (int i = 0; i < temp_go_1.transform.childCount; i++) {
-			Make_Button_sprite (temp_go_1.transform.GetChild (i).gameObject);
+		GameObject temp_bot = transform.Find ("Button_bot").gameObject;
+		for (int i = 0; i < temp_bot.transform.childCount; i++) {
+			Make_Button_sprite (temp_bot.transform.GetChild (i).gameObject);
 		}
 	}
 

@@ -32,25 +32,25 @@ public class Manager_EndingList : MonoBehaviour {
 	void ChangeRank() {
 		string temp_stiring = MonoSingleton<Manager_Playerprefab> .instance._flag_Rank;
 		GameObject temp_go = transform.Find ("BackSprite").Find ("Rank").gameObject;
-		string temp_t = string.Empty;
+		string temp_sprite_name = string.Empty;
 		switch (temp_stiring) {
 		case "S":
-			temp_t = "END_appreciate_Vita_12";
+			temp_sprite_name = "END_appreciate_Vita_12";
 			break;
 		case "A":
-			temp_t = "END_appreciate_Vita_13";
+			temp_sprite_name = "END_appreciate_Vita_13";
 			break;
 		case "B":
-			temp_t = "END_appreciate_Vita_14";
+			temp_sprite_name = "END_appreciate_Vita_14";
 			break;
 		case "C":
-			temp_t = "END_appreciate_Vita_15";
+			temp_sprite_name = "END_appreciate_Vita_15";
 			break;
 		case "D":
-			temp_t = "END_appreciate_Vita_16";
+			temp_sprite_name = "END_appreciate_Vita_16";
 			break;
 		}
-		temp_go.GetComponent<tk2dSprite> ().SetSprite (temp_t);
+		temp_go.GetComponent<tk2dSprite> ().SetSprite (temp_sprite_name);
 	}
 
 	void Click(int click) {

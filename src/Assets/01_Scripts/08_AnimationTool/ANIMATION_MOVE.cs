@@ -17,8 +17,8 @@ public class ANIMATION_MOVE : MonoBehaviour, IChildGenericManager
 
         if (IsContain(action,checksStrings))
 		{
-			int num = int.Parse(action.SLOT);
-			GameObject temp_go = parent_manager.get_slot(num);
+			int slotNum = int.Parse(action.SLOT);
+			GameObject temp_go = parent_manager.get_slot(slotNum);
 			if (temp_go == null) { CallComplete(); return; }
 
 			Vector3 ChangePosition = new Vector3(float.Parse(action.X),

@@ -18,7 +18,7 @@ public class ANIMATION_START : MonoBehaviour, IChildGenericManager
 		};
         if (IsContain(action,checksStrings))
 		{
-			int num = int.Parse(action.SLOT);
+			int slotNum = int.Parse(action.SLOT);
 			GameObject temp_go = null;
 			if (action.ToString().Contains("z"))
 			{
@@ -40,7 +40,7 @@ public class ANIMATION_START : MonoBehaviour, IChildGenericManager
 			
 			float play_frame = float.Parse(action.FRAME);
 
-			temp_go = EnterSlot(temp_go, num);
+			temp_go = EnterSlot(temp_go, slotNum);
 			Color fade_color = Manager_Game.instance.convertToColor(action.COLOR);
 
 			Anim_Manager anim_manager = temp_go.GetComponent<Anim_Manager>();

@@ -14,10 +14,10 @@ public class ANIMATION_STOP : MonoBehaviour, IChildGenericManager
 		};
         if (IsContain(action,checksStrings))
 		{
-			int num = int.Parse(action.SLOT);
-			GameObject temp_go = parent_manager.get_slot(num);
+			int slotNum = int.Parse(action.SLOT);
+			GameObject temp_go = parent_manager.get_slot(slotNum);
 
-			parent_manager.set_slot(num);
+			parent_manager.set_slot(slotNum);
 			Destroy(temp_go);
 			CallComplete();
 		}

@@ -465,11 +465,11 @@ public class Manager_Option : MonoBehaviour
     /// </summary>
     private void Change_se()
     {
-        GameObject bgm = transform.Find("Values").Find("SE").gameObject;
+        GameObject se = transform.Find("Values").Find("SE").gameObject;
         GameObject temp = null;
         for (int i = 0; i < 10; i++)
         {
-            temp = bgm.transform.GetChild(i).gameObject;
+            temp = se.transform.GetChild(i).gameObject;
             if (i < _volume_se)
             {
                 temp.SetActive(true);

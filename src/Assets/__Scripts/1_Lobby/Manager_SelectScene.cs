@@ -143,12 +143,12 @@ public class Manager_SelectScene : MonoBehaviour
 
         string[] splits = temp_text.Split('/');
 
-        int j = 0;
+        int maxLength = 0;
         for (int i = 0; i < splits.Length; i++)
         {
-            if (j < splits[i].Length)
+            if (maxLength < splits[i].Length)
             {
-                j = splits[i].Length;
+                maxLength = splits[i].Length;
             }
         }
 
@@ -162,17 +162,17 @@ public class Manager_SelectScene : MonoBehaviour
             }
         }
 
-        string temptext = string.Empty;
+        string commentText = string.Empty;
         for (int i = 0; i < splits.Length; i++)
         {
-            temptext += "  " + splits[i];
+            commentText += "  " + splits[i];
             if (i != splits.Length - 1)
             {
-                temptext += "\n";
+                commentText += "\n";
             }
         }
 
-        transform.Find("Comment").GetChild(0).gameObject.GetComponent<TextMesh>().text = temptext;
+        transform.Find("Comment").GetChild(0).gameObject.GetComponent<TextMesh>().text = commentText;
         float width = transform.Find("Comment").GetChild(0).gameObject.GetComponent<MeshRenderer>().bounds.size.x;
         Debug.Log(width);
         transform.Find("Comment").gameObject.GetComponent<tk2dSlicedSprite>().dimensions = new Vector2(width + 12.5f, splits.Length * 33);
@@ -205,9 +205,9 @@ public class Manager_SelectScene : MonoBehaviour
 
     private void Load()
     {
-        string gogo = PlayerPrefs.GetString(Selected.gameObject.name.PadLeft(6, '0'));
-        Debug.LogWarning(gogo);
-        string[] splits = gogo.Split('@');
+        string slotData = PlayerPrefs.GetString(Selected.gameObject.name.PadLeft(6, '0'));
+        Debug.LogWarning(slotData);
+        string[] splits = slotData.Split('@');
 
         Manager_LoadScene load = Manager_LoadScene.instance;
         load._isLoadGame = false;
@@ -218,10 +218,10 @@ public class Manager_SelectScene : MonoBehaviour
         Manager_Flag Flag = Manager_Flag.instance;
         Flag.ClearPlay();
         Flag.SetDictionary(Flag._Dictionary_Flag_Play, splits[4]);
-        string[] splits2 = splits[3].Split('#');
-        for (int i = 0; i < splits2.Length; i++)
+        string[] paramSplits = splits[3].Split('#');
+        for (int i = 0; i < paramSplits.Length; i++)
         {
-            load._data._Parem[i] = int.Parse(splits2[i]);
+            load._data._Parem[i] = int.Parse(paramSplits[i]);
         }
 
         load._data._logic_data = splits[5];

@@ -41,18 +41,18 @@ public class Manager_Show_CG : MonoBehaviour
             if (bg.Contains(Names[i]))
             {
                 string path = "01_Prefabs/01_BG/" + Manager_CommonData.instance.Get_Language() + "/" + Names[i];
-                GameObject temp2 = Resources.Load(path, typeof(GameObject)) as GameObject;
-                temp2 = Instantiate(temp2, transform.Find("Images"));
+                GameObject image = Resources.Load(path, typeof(GameObject)) as GameObject;
+                image = Instantiate(image, transform.Find("Images"));
                 if (i == 0)
                 {
-                    temp2.transform.GetChild(0).gameObject.GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 1);
+                    image.transform.GetChild(0).gameObject.GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 1);
                 }
                 else
                 {
-                    temp2.transform.GetChild(0).gameObject.GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 0);
+                    image.transform.GetChild(0).gameObject.GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 0);
                 }
-                temp2.name = Names[i];
-                Make_Button_sprite(temp2.transform.GetChild(0).gameObject);
+                image.name = Names[i];
+                Make_Button_sprite(image.transform.GetChild(0).gameObject);
                 max++;
             }
         }

@@ -41,14 +41,14 @@ public class Manager_UI : MonoSingleton <Manager_UI >  {
 
 
 	void Make_Button_sprite (GameObject temp_go) {
-		tk2dButton temp_zt = temp_go.GetComponent<tk2dButton> ();
-		temp_zt.buttonDownSprite = string.Empty;
-		temp_zt.buttonUpSprite = string.Empty;
-		temp_zt.buttonPressedSprite = string.Empty;
-		temp_zt.targetScale = 1;
-		temp_zt.scaleTime = 0;
-		temp_zt.pressedWaitTime = 0;
-		temp_zt.ButtonPressedEvent += new tk2dButton.ButtonHandlerDelegate (Temp_button_ButtonPressedEvent);
+		tk2dButton temp_bt = temp_go.GetComponent<tk2dButton> ();
+		temp_bt.buttonDownSprite = string.Empty;
+		temp_bt.buttonUpSprite = string.Empty;
+		temp_bt.buttonPressedSprite = string.Empty;
+		temp_bt.targetScale = 1;
+		temp_bt.scaleTime = 0;
+		temp_bt.pressedWaitTime = 0;
+		temp_bt.ButtonPressedEvent += new tk2dButton.ButtonHandlerDelegate (Temp_button_ButtonPressedEvent);
 	}
 	void Temp_button_ButtonPressedEvent (tk2dButton source) {
 		switch (source.name)

@@ -32,12 +32,12 @@ public class BG_START : MonoBehaviour, IChildGenericManager
         }
     }
     
-    private GameObject CreateBG(string no, int num)
+    private GameObject CreateBG(string no, int slotNum)
     {
         GameObject go = null;
         string resourceName = "01_Prefabs/01_BG/" + MonoSingleton<Manager_CommonData>.instance.Get_Language() + "/" + no;
         go = Resources.Load(resourceName, typeof(GameObject)) as GameObject;
-        go = Instantiate(go, new Vector3(0f, 0f, 20000-num), Quaternion.Euler(Vector3.zero), transform);
+        go = Instantiate(go, new Vector3(0f, 0f, 20000-slotNum), Quaternion.Euler(Vector3.zero), transform);
         go.name = no;
         return go;
     }

@@ -68,68 +68,68 @@ public class UpdateTextAlpha : MonoBehaviour {
 	{
 		string	str = uguiNovelText.text;
 		char[] separator = {'<', '>'};
-		string[] a = str.Split(separator);
-		string str2 = "";
+		string[] parts = str.Split(separator);
+		string result = "";
 		
-			for(int j = 0; j <a.Length; j++)
+			for(int j = 0; j <parts.Length; j++)
 			{			
-				string test = a[j];
-				if(test.Contains("color=#"))
+				string part = parts[j];
+				if(part.Contains("color=#"))
 				{
-					str2 += "<"+test+"ff"+">";
+					result += "<"+part+"ff"+">";
 				}
-				else if(test.Contains("/color")
-				||test.Contains("dash=")
-				||test.Contains("size=")
-				||test.Contains("/size"))
+				else if(part.Contains("/color")
+				||part.Contains("dash=")
+				||part.Contains("size=")
+				||part.Contains("/size"))
 				{						
-					str2 += "<"+test+">";
+					result += "<"+part+">";
 				}
 				else
 				{
-					str2 += test;
+					result += part;
 				}
 			}
 
-		uguiNovelText.text = str2;
+		uguiNovelText.text = result;
 	}
 
 	private void	ChangeTextColor()
 	{
 		string	str = uguiNovelText.text;
 		char[] separator = {'<', '>'};
-		string[] a = str.Split(separator);
-		string str2 = string.Empty;
-			for(int j = 0; j <a.Length; j++)
+		string[] parts = str.Split(separator);
+		string result = string.Empty;
+			for(int j = 0; j <parts.Length; j++)
 			{			
-				string test = a[j];
-				if(test.Contains("color=#"))
+				string part = parts[j];
+				if(part.Contains("color=#"))
 				{
 					if(color_target.a == 0)
 					{
-						test = ChangeColorCode(test,false);
+						part = ChangeColorCode(part,false);
 					}
 					else if(color_target.a == 1)
 					{
-						test = ChangeColorCode(test,true);
+						part = ChangeColorCode(part,true);
 					}
 
-					str2 += "<"+test+">";
+					result += "<"+part+">";
 				}
-				else if(test.Contains("/color")
-				||test.Contains("dash=")
-				||test.Contains("size=")
-				||test.Contains("/size"))
+				else if(part.Contains("/color")
+				||part.Contains("dash=")
+				||part.Contains("size=")
+				||part.Contains("/size"))
 				{						
-					str2 += "<"+test+">";
+					result += "<"+part+">";
 				}
 				else
 				{
-					str2 += test;
+					result += part;
 				}
 			}
-		Debug.Log(str2);
-		uguiNovelText.text = str2;
+		Debug.Log(result);
+		uguiNovelText.text = result;
 
 		count_now++;
 		if(count_max	>	count_now)
@@ -146,23 +146,23 @@ public class UpdateTextAlpha : MonoBehaviour {
 	private string ChangeColorCode(string text ,bool isShow)
 	{		
 		string str = text.Replace("color=#",string.Empty);
-		int num;
+		int alpha;
 
 		if(isShow)
 		{
-			num = (int)(255f/count_max*count_now);
+			alpha = (int)(255f/count_max*count_now);
 		}
 		else
 		{
-			num = (int)(255f/count_max*(count_max-count_now));
+			alpha = (int)(255f/count_max*(count_max-count_now));
 		}
-		string	a = System.Convert.ToString( num ,16 );
-		if(a.Length == 1)
+		string	hex = System.Convert.ToString( alpha ,16 );
+		if(hex.Length == 1)
 		{
-			a = "0"+a;
+			hex = "0"+hex;
 		}
 
-		str = str.Remove(6) + a;
+		str = str.Remove(6) + hex;
 
 		return "color=#"+str;
 	}

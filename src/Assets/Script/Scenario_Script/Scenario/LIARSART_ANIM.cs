@@ -316,26 +316,26 @@ public class LIARSART_ANIM : MonoBehaviour {
         ani2.Play ();
 
         Manager_Game mg = MonoSingleton<Manager_Game>.instance;
-        float temp3 = la_100_180.transform.localEulerAngles.z;
-        if (temp3 > 180) {
-            temp3 = temp3 - 360;
+        float angle = la_100_180.transform.localEulerAngles.z;
+        if (angle > 180) {
+            angle = angle - 360;
         }
 
-        float temp2 = (-22.5f) * ml._liarsart_demoend._count;
-        Debug.LogWarning (temp3 + ": " + temp2);
+        float correct_angle = (-22.5f) * ml._liarsart_demoend._count;
+        Debug.LogWarning (angle + ": " + correct_angle);
         //0キー
-        if (temp2 >= 91 || temp2 <= -91) {
+        if (correct_angle >= 91 || correct_angle <= -91) {
             la_100_170.transform.localRotation = la_100_180.transform.localRotation;
             End_ArrowAnim ();
             //		１回目のアニメーターとかぶったら
-        } else if (Mathf.Abs (temp3 - temp2) < 0.5f) {
+        } else if (Mathf.Abs (angle - correct_angle) < 0.5f) {
             la_100_170.transform.localRotation = la_100_180.transform.localRotation;
             End_ArrowAnim ();
             //		１回目のアニメーターが残り目の下にある場合
-        } else if ((int)temp3 > (int)temp2) {
+        } else if ((int)angle > (int)correct_angle) {
             StartCoroutine (Rotation (la_100_180, true));
             //		１回目のアニメーターが残り目の上にある場合
-        } else if ((int)temp3 < (int)temp2) {
+        } else if ((int)angle < (int)correct_angle) {
             StartCoroutine (Rotation (la_100_180, false));
         }
     }
@@ -507,13 +507,13 @@ public class LIARSART_ANIM : MonoBehaviour {
     void TextWin_Out () {
         var _uta = MonoSingleton<Manager_Game>.instance;
 
-        var _textWindow = MonoSingleton<Manager_Story>.instance.manager_else;
+        var _manager_else = MonoSingleton<Manager_Story>.instance.manager_else;
 
-        _uta.UseTweenAlpha_Tk2d (_textWindow._textWindow, 0, 0, 0.5f, this, "End_TweenAlpha");
-        for (int i = 0; i < _textWindow._button.Length; i++) {
-            _uta.UseTweenAlpha_Tk2d (_textWindow._button [i], 0, 0, 0.5f);
-            _textWindow._button [i].GetComponent<tk2dButton> ().enabled = false;
-            _textWindow._button [i].GetComponent<BoxCollider> ().enabled = false;
+        _uta.UseTweenAlpha_Tk2d (_manager_else._textWindow, 0, 0, 0.5f, this, "End_TweenAlpha");
+        for (int i = 0; i < _manager_else._button.Length; i++) {
+            _uta.UseTweenAlpha_Tk2d (_manager_else._button [i], 0, 0, 0.5f);
+            _manager_else._button [i].GetComponent<tk2dButton> ().enabled = false;
+            _manager_else._button [i].GetComponent<BoxCollider> ().enabled = false;
         }
     }
 

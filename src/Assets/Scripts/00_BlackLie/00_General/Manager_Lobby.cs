@@ -177,8 +177,8 @@ public class Manager_Lobby : MonoSingleton<Manager_Lobby> {
 	private void Show_Button() {
 		string temp_path_common_ui="01_Prefabs/05_ANIMATION/"+MonoSingleton<Manager_CommonData>.instance.Get_Language()+"/110_Title_ANM";
 		Manager_Flag _Manager_Flag=MonoSingleton<Manager_Flag>.instance;
-		string[] temp_go;
-		float[] temp_go_x;
+		string[] button_names;
+		float[] button_x;
 
 		if(_Manager_Flag.GetDictionaryValue(_Manager_Flag._Dictionary_Flag_System, "6500")=="true" ||
 			_Manager_Flag.GetDictionaryValue(_Manager_Flag._Dictionary_Flag_System, "6501")=="true" ||
@@ -191,7 +191,7 @@ public class Manager_Lobby : MonoSingleton<Manager_Lobby> {
 			_Manager_Flag.GetDictionaryValue(_Manager_Flag._Dictionary_Flag_System, "6508")=="true"
 		   ) {
 
-			temp_go=new string[6] {
+			button_names=new string[6] {
 				"110_Title_ANM_150",//최초
 				"110_Title_ANM_160",
 				"110_Title_ANM_170",
@@ -199,32 +199,32 @@ public class Manager_Lobby : MonoSingleton<Manager_Lobby> {
 				"110_Title_ANM_190",
 				"110_Title_ANM_300"//나가기
 			};
-			temp_go_x=new float[6] {-440,-275,-100,80,280,450};
+			button_x=new float[6] {-440,-275,-100,80,280,450};
 
 		}else if(_Manager_Flag.GetDictionaryValue(_Manager_Flag._Dictionary_Flag_System, "6530")=="true") {
-			temp_go=new string[5] {
+			button_names=new string[5] {
 				"110_Title_ANM_150",//최초
 				"110_Title_ANM_160",
 				"110_Title_ANM_170",
 				"110_Title_ANM_180",
 				"110_Title_ANM_300"//나가기
 			};
-			temp_go_x=new float[5] {-400,-200,0,200,420};
+			button_x=new float[5] {-400,-200,0,200,420};
 		}else {
-			temp_go=new string[4] {
+			button_names=new string[4] {
 				"110_Title_ANM_150",//최초
 				"110_Title_ANM_160",//로드
 				"110_Title_ANM_170",
 				"110_Title_ANM_300"//나가기
 			};
-			temp_go_x=new float[4] {-300,-100,100,300};
+			button_x=new float[4] {-300,-100,100,300};
 		}
 
 
-		for(int i=0; i<temp_go.Length; i++) {
-			GameObject temp_button=Resources.Load( temp_path_common_ui+"/"+temp_go[i] ,typeof(GameObject)) as GameObject;
+		for(int i=0; i<button_names.Length; i++) {
+			GameObject temp_button=Resources.Load( temp_path_common_ui+"/"+button_names[i] ,typeof(GameObject)) as GameObject;
 			temp_button=UnityEngine.Object.Instantiate(temp_button, gameObject.transform.Find("Button"));
-			temp_button.transform.localPosition=new Vector3(temp_go_x[i],0,19980);
+			temp_button.transform.localPosition=new Vector3(button_x[i],0,19980);
 			temp_button.GetComponent<Anim_Color>()._color=new Color(1,1,1,0);
 			temp_button.GetComponent<Anim_Manager>().UseTweenColor(new Color(1,1,1,0), new Color(1,1,1,1), 0, 0.5f, this, "TweenAlpha_End");
 		}

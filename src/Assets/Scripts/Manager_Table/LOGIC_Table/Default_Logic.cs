@@ -42,14 +42,14 @@ public class Default_Logic : MonoBehaviour {
 
     public void CreaeteMode(int modeNum)
     {
-        GameObject[] number_Of_mode = new GameObject[parent_Mode.childCount];
-        for (int i = 0; i < number_Of_mode.Length; i++)
+        GameObject[] old_modes = new GameObject[parent_Mode.childCount];
+        for (int i = 0; i < old_modes.Length; i++)
         {
-            number_Of_mode[i] = parent_Mode.GetChild(i).gameObject;
+            old_modes[i] = parent_Mode.GetChild(i).gameObject;
         }
-        for (int i = 0; i < number_Of_mode.Length; i++)
+        for (int i = 0; i < old_modes.Length; i++)
         {
-            Destroy(number_Of_mode[i].gameObject);
+            Destroy(old_modes[i].gameObject);
         }
         GameObject mode_go = Instantiate(mode[modeNum], parent_Mode);
         MakeBUtton(mode_go);

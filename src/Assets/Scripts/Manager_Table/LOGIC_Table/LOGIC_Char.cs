@@ -78,14 +78,14 @@ public class LOGIC_Char : MonoBehaviour
     {
         List<string> temp_List = MonoSingleton<Manager_DataBase>.instance.get_Logic_char_Info(temp._id);
         Manager_Flag mf = MonoSingleton<Manager_Flag>.instance;
-        int intValue = temp_List.Count;
-        if(intValue == 1)
+        int count = temp_List.Count;
+        if(count == 1)
         {
             return temp;
         }
         else
         {
-            for (int i = 0; i < (intValue - 1) * 0.5f; i++)
+            for (int i = 0; i < (count - 1) * 0.5f; i++)
             {
                 if (mf.GetDictionaryValue(mf._Dictionary_Flag_Play, temp_List[i * 2 + 1]) != "false")
                 {

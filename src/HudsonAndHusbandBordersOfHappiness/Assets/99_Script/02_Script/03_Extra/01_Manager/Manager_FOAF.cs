@@ -173,12 +173,12 @@ public class Manager_FOAF : MonoBehaviour
         }
         Clicked.GetComponent<tk2dSprite>().SetSprite("back03_on");
 
-        int select_Page = ((now_page * 6) + int.Parse(Clicked.name.Replace("btn_", string.Empty))) - 1;
+        int select_Index = ((now_page * 6) + int.Parse(Clicked.name.Replace("btn_", string.Empty))) - 1;
 
         this.transform.Find("BackSprite").Find("Title").gameObject.SetActive(true);
-        this.transform.Find("BackSprite").Find("Title").gameObject.GetComponent<tk2dSprite>().SetSprite(ust_name[select_Page]);
-        Debug.Log(select_Page);
-        FOAF temp = Manager_DataBase.instance.GetFOAF(use_data[select_Page]);
+        this.transform.Find("BackSprite").Find("Title").gameObject.GetComponent<tk2dSprite>().SetSprite(ust_name[select_Index]);
+        Debug.Log(select_Index);
+        FOAF temp = Manager_DataBase.instance.GetFOAF(use_data[select_Index]);
 
         string temp_str = string.Empty;
 

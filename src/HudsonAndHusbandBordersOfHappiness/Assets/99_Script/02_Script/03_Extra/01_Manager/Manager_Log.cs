@@ -123,20 +123,20 @@ public class Manager_Log : MonoBehaviour
             temp_go.transform.localPosition = new Vector3(0, i * 120, -1);
             temp_go.name = i.ToString();
 
-            Log_Data temp_temp_List = temp_List[temp_List_count - 1 - i];
-            temp_go.transform.GetChild(0).gameObject.GetComponent<UguiNovelText>().text = temp_temp_List._text_name;
+            Log_Data log_data = temp_List[temp_List_count - 1 - i];
+            temp_go.transform.GetChild(0).gameObject.GetComponent<UguiNovelText>().text = log_data._text_name;
             for (int j = 1; j < 4; j++)
             {
-                temp_go.transform.GetChild(j).gameObject.GetComponent<UguiNovelText>().text = RemoveColor(temp_temp_List._text[j - 1]);
+                temp_go.transform.GetChild(j).gameObject.GetComponent<UguiNovelText>().text = RemoveColor(log_data._text[j - 1]);
             }
         }
 
         for (int i = 0; i < temp_List_count; i++)
         {
-            Log_Data temp_temp_List = temp_List[temp_List_count - 1 - i];
+            Log_Data log_data = temp_List[temp_List_count - 1 - i];
 
             GameObject target = contentTrans.transform.GetChild(i).gameObject;
-            if (temp_temp_List._isCanClick)
+            if (log_data._isCanClick)
             {
                 Button btn = target.GetComponent<Button>();
                 btn.onClick.AddListener(() => { LogClick(target); });
