@@ -85,30 +85,30 @@ public class IFPARAM : MonoBehaviour, IChildGenericManager
         return -1;
     }
 
-    private bool GetResult(string type, int val, int choice, int range)
+    private bool GetResult(string type, int val, int point, int range)
     {
         switch (type)
         {
             case "LESS":
-                return LESS(val, choice);
+                return LESS(val, point);
 
             case "LEQUAL":
-                return LEQUAL(val, choice);
+                return LEQUAL(val, point);
 
             case "EQUAL":
-                return EQUAL(val, choice);
+                return EQUAL(val, point);
 
             case "GEQUAL":
-                return GEQUAL(val, choice);
+                return GEQUAL(val, point);
 
             case "GREATER":
-                return GREATER(val, choice);
+                return GREATER(val, point);
 
             case "RANGE_IN":
-                return RANGE_IN(val, choice, range);
+                return RANGE_IN(val, point, range);
 
             case "RANGE_OUT":
-                return RANGE_OUT(val, choice, range);
+                return RANGE_OUT(val, point, range);
 
             default:
                 ShowLog(EnumLogKind.ERROR, "type is error");
@@ -116,9 +116,9 @@ public class IFPARAM : MonoBehaviour, IChildGenericManager
         }
     }
 
-    private bool LESS(int val, int choice)
+    private bool LESS(int val, int point)
     {
-        if (choice < val)
+        if (point < val)
         {
             return true;
         }
@@ -126,9 +126,9 @@ public class IFPARAM : MonoBehaviour, IChildGenericManager
         return false;
     }
 
-    private bool LEQUAL(int val, int choice)
+    private bool LEQUAL(int val, int point)
     {
-        if (choice <= val)
+        if (point <= val)
         {
             return true;
         }
@@ -136,9 +136,9 @@ public class IFPARAM : MonoBehaviour, IChildGenericManager
         return false;
     }
 
-    private bool EQUAL(int val, int choice)
+    private bool EQUAL(int val, int point)
     {
-        if (choice == val)
+        if (point == val)
         {
             return true;
         }
@@ -146,9 +146,9 @@ public class IFPARAM : MonoBehaviour, IChildGenericManager
         return false;
     }
 
-    private bool GEQUAL(int val, int choice)
+    private bool GEQUAL(int val, int point)
     {
-        if (choice >= val)
+        if (point >= val)
         {
             return true;
         }
@@ -156,9 +156,9 @@ public class IFPARAM : MonoBehaviour, IChildGenericManager
         return false;
     }
 
-    private bool GREATER(int val, int choice)
+    private bool GREATER(int val, int point)
     {
-        if (choice > val)
+        if (point > val)
         {
             return true;
         }
@@ -166,9 +166,9 @@ public class IFPARAM : MonoBehaviour, IChildGenericManager
         return false;
     }
 
-    private bool RANGE_IN(int val, int choice, int range)
+    private bool RANGE_IN(int val, int point, int range)
     {
-        if (choice - range <= val && val <= choice + range)
+        if (point - range <= val && val <= point + range)
         {
             return true;
         }
@@ -176,9 +176,9 @@ public class IFPARAM : MonoBehaviour, IChildGenericManager
         return false;
     }
 
-    private bool RANGE_OUT(int val, int choice, int range)
+    private bool RANGE_OUT(int val, int point, int range)
     {
-        if (choice - range > val || val > choice + range)
+        if (point - range > val || val > point + range)
         {
             return true;
         }

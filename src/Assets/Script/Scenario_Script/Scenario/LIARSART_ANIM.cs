@@ -505,13 +505,13 @@ public class LIARSART_ANIM : MonoBehaviour {
     }
     //効果線を出したあとにテキストを消すメソッド(-----------LA_終了コンポ-----------)
     void TextWin_Out () {
-        var _uta = MonoSingleton<Manager_Game>.instance;
+        var mg = MonoSingleton<Manager_Game>.instance;
 
         var _manager_else = MonoSingleton<Manager_Story>.instance.manager_else;
 
-        _uta.UseTweenAlpha_Tk2d (_manager_else._textWindow, 0, 0, 0.5f, this, "End_TweenAlpha");
+        mg.UseTweenAlpha_Tk2d (_manager_else._textWindow, 0, 0, 0.5f, this, "End_TweenAlpha");
         for (int i = 0; i < _manager_else._button.Length; i++) {
-            _uta.UseTweenAlpha_Tk2d (_manager_else._button [i], 0, 0, 0.5f);
+            mg.UseTweenAlpha_Tk2d (_manager_else._button [i], 0, 0, 0.5f);
             _manager_else._button [i].GetComponent<tk2dButton> ().enabled = false;
             _manager_else._button [i].GetComponent<BoxCollider> ().enabled = false;
         }

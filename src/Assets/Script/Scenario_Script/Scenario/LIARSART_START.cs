@@ -25,14 +25,14 @@ public class LIARSART_START : MonoBehaviour , IChildGenericManager {
             parent_manager._liarsart_next.Destroy_Next();
 
             for (int i = 0; i < temp_data.Count - 1; i++) {
-                GameObject game = parent_manager.Parent_Button.transform.GetChild (i).gameObject;
+                GameObject choice = parent_manager.Parent_Button.transform.GetChild (i).gameObject;
                 Liarsart_Data ld=temp_data[i+1];
 
-                Set_Text(game,Get_TextData(ld._liarsart_text),Get_IsUseCourage(ld._courage_get));
-                Set_Mark(game,Get_IsClicked(ld._return_flag));
+                Set_Text(choice,Get_TextData(ld._liarsart_text),Get_IsUseCourage(ld._courage_get));
+                Set_Mark(choice,Get_IsClicked(ld._return_flag));
                 if(Get_IsUseCourage(ld._courage_get))
                 {
-                    Set_CouragePoint(game);
+                    Set_CouragePoint(choice);
                 }
 
             }

@@ -44,10 +44,10 @@ public class Manager_FOAF : MonoBehaviour
 
         canvas.worldCamera = GameObject.Find("Camera").transform.Find("GameObject").Find("Camera_Tk2d_default").gameObject.GetComponent<Camera>(); ;
 
-        ChangeScene(0);
+        ChangePage(0);
     }
 
-    void ChangeScene(int page)
+    void ChangePage(int page)
     {
         text.text = string.Empty;
 
@@ -160,7 +160,7 @@ public class Manager_FOAF : MonoBehaviour
         }
         else
         {
-            ChangeScene(int.Parse(source.name) - 1);
+            ChangePage(int.Parse(source.name) - 1);
         }
     }
     void ClickText(GameObject Clicked)
