@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using CALNOREX.Log;
-using CALNOREX.Extensions;
 public class BG_FADE : MonoBehaviour, IChildGenericManager
 {
     [SerializeField] private Manager_Background parent_manager;

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using CALNOREX.Log;
 using System.Collections.Generic;
 
 public class BG_GROUP : MonoBehaviour, IChildGenericManager

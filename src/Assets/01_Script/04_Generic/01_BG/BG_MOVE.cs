@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using CALNOREX.Log;
 public class BG_MOVE : MonoBehaviour, IChildGenericManager
 {
     [SerializeField] private Manager_Background parent_manager;

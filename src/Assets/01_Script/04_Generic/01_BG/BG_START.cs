@@ -1,9 +1,5 @@
 using System;
 using UnityEngine;
-using CALNOREX.Log;
-using CALNOREX.Tween;
-using CALNOREX.Extensions;
-using CALNOREX.Resource;
 
 public class BG_START : MonoBehaviour, IChildGenericManager
 {

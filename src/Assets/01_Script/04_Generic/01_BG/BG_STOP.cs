@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using CALNOREX.Log;
 public class BG_STOP : MonoBehaviour, IChildGenericManager
 {
     [SerializeField]

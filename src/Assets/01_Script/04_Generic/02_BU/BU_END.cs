@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using CALNOREX.Log;
 public class BU_END : MonoBehaviour, IChildGenericManager
 {
     [SerializeField] private Manager_Character parent_manager;

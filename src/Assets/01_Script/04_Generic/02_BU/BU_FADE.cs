@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using CALNOREX.Log;
 
 public class BU_FADE : MonoBehaviour, IChildGenericManager
 {

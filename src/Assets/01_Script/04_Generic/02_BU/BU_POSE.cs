@@ -1,5 +1,4 @@
 using UnityEngine;
-using CALNOREX.Log;
 public class BU_POSE : MonoBehaviour, IChildGenericManager
 {
     [SerializeField] private Manager_Character parent_manager;

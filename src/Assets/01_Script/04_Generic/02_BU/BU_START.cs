@@ -1,8 +1,5 @@
 using System;
 using UnityEngine;
-using CALNOREX.Log;
-using CALNOREX.Tween;
-using CALNOREX.Extensions;
 
 public class BU_START : MonoBehaviour, IChildGenericManager
 {

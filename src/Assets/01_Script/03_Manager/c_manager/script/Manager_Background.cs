@@ -1,7 +1,4 @@
 using UnityEngine;
-using CALNOREX.Extensions;
-using CALNOREX.Log;
-using CALNOREX.Tween;
 
 
 public class Manager_Background : MonoBehaviour, IGenericManager

@@ -1,6 +1,4 @@
 using UnityEngine;
-using CALNOREX.Extensions;
-using CALNOREX.Log;
 
 
 public class Manager_Character : MonoBehaviour, IGenericManager
