@@ -637,7 +637,7 @@ public class Manager_Game : MonoSingleton<Manager_Game>
 	public void UseTweenRotation(GameObject target, Vector3 to, float delay, float duration, MonoBehaviour script, string method)
 	{
 		TweenRotation temp = null;
-		if (!!target.GetComponent<TweenRotation>())
+		if (target.GetComponent<TweenRotation>())
 		{
 			temp = target.GetComponent<TweenRotation>();
 		}
@@ -663,7 +663,7 @@ public class Manager_Game : MonoSingleton<Manager_Game>
 	public void UseTweenRotation(GameObject target, Vector3 to, float delay, float duration, MonoBehaviour script, string method, bool quaternionlerf)
 	{
 		TweenRotation temp = null;
-		if (!!target.GetComponent<TweenRotation>())
+		if (target.GetComponent<TweenRotation>())
 		{
 			temp = target.GetComponent<TweenRotation>();
 		}
@@ -747,7 +747,7 @@ public class Manager_Game : MonoSingleton<Manager_Game>
 	public void UseTweenAlpha_Text(GameObject target, float to, float delay, float duration, MonoBehaviour script, string method)
 	{
 		TweenAlpha_text temp = null;
-		if (!!target.GetComponent<TweenAlpha_text>())
+		if (target.GetComponent<TweenAlpha_text>())
 		{
 			temp = target.GetComponent<TweenAlpha_text>();
 		}
@@ -772,7 +772,7 @@ public class Manager_Game : MonoSingleton<Manager_Game>
 	public void UseTweenAlpha_Text(GameObject target, float to, float delay, float duration)
 	{
 		TweenAlpha_text temp = null;
-		if (!!target.GetComponent<TweenAlpha_text>())
+		if (target.GetComponent<TweenAlpha_text>())
 		{
 			temp = target.GetComponent<TweenAlpha_text>();
 		}
@@ -793,7 +793,7 @@ public class Manager_Game : MonoSingleton<Manager_Game>
 	public void UseTweenAlpha_TextMesh(GameObject target, float to, float delay, float duration, MonoBehaviour script, string method)
 	{
 		TweenAlpha_textmesh temp = null;
-		if (!!target.GetComponent<TweenAlpha_textmesh>())
+		if (target.GetComponent<TweenAlpha_textmesh>())
 		{
 			temp = target.GetComponent<TweenAlpha_textmesh>();
 		}
@@ -818,7 +818,7 @@ public class Manager_Game : MonoSingleton<Manager_Game>
 	public void UseTweenAlpha_TextMesh(GameObject target, float to, float delay, float duration)
 	{
 		TweenAlpha_textmesh temp = null;
-		if (!!target.GetComponent<TweenAlpha_textmesh>())
+		if (target.GetComponent<TweenAlpha_textmesh>())
 		{
 			temp = target.GetComponent<TweenAlpha_textmesh>();
 		}

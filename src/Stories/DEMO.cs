@@ -143,7 +143,7 @@ public class DEMO : MonoBehaviour, IChildGenericManager
 
         temp += MonoSingleton<Manager_Game>.instance._logicData;
 
-        PlayerPrefs.SetString(manager_story._current_Story.name.ToString().PadLeft(6, '0'), temp);
+        PlayerPrefs.SetString(manager_story._current_Story.name.PadLeft(6, '0'), temp);
 
         Debug.LogWarning(temp);
     }

@@ -36,7 +36,7 @@ public class EXTEND : MonoBehaviour,IChildGenericManager {
 		case "1" : temp_color = new Color(0,0,0,0); break;
 		}
 
-		param16.transform.transform.localPosition = temp_V;
+		param16.transform.localPosition = temp_V;
 
 		if(time == 0){
 			param16.GetComponent<tk2dSprite>().color = temp_color;
